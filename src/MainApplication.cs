@@ -1,0 +1,18 @@
+using System;
+using Android.App;
+using Android.Runtime;
+using Plugin.CurrentActivity;
+
+[Application(Debuggable = false)]
+public class MainApplication : Application
+{
+    public MainApplication(IntPtr handle, JniHandleOwnership transer) : base(handle, transer)
+    {
+    }
+
+    public override void OnCreate()
+    {
+        base.OnCreate();
+        CrossCurrentActivity.Current.Init(this);
+    }
+}

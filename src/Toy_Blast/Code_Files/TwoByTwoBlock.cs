@@ -1,0 +1,11 @@
+namespace Toy_Blast.Code_Files
+{
+    class TwoByTwoBlock
+    {
+        public TwoByTwoBlock()
+        {
+
+        }
+
+    }
+}

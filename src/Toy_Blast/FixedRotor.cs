@@ -1,0 +1,31 @@
+using Microsoft.Xna.Framework;
+
+namespace Toy_Blast
+{
+    class FixedRotor : Element
+    {
+        public FixedRotor(string _index)
+        {
+            index = _index;
+        }
+
+        public override void CheckAdjacent(int rowIndex, int colIndex, string matrixValue)
+        {
+            if (matrixValue == "Fixed_Rotor")
+            {
+                GamePlay.Instance._is_adjacent_touch[rowIndex, colIndex] = true;
+                for (int a = 0; a < GamePlay.Instance._listOfRotor.Count; a++)
+                {
+                    GamePlay.Instance._listOfRotor[a].CheckForAdjacentColor(rowIndex, colIndex, currentColor, matrixValue);
+                }
+            }
+        }
+
+        public override bool DeleteBlockFromList(int _row, int _col, bool notCheckPower = false)
+        {
+            return true;
+        }
+
+
+    }
+}
