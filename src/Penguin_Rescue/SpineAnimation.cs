@@ -69,7 +69,7 @@ namespace Penguin_Rescue
 			_screen.skeletonRenderer.Draw(skeleton);
 			_screen.skeletonRenderer.End();
 
-			Matrix _matrix = _screen._camera.GetViewMatrix(Vector2.Zero);
+			Matrix _matrix = _screen._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
 			spriteBatch.Begin(transformMatrix: _matrix);
 		}
 

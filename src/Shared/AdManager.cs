@@ -52,7 +52,7 @@ namespace Shared
             bannerview.Visibility = ViewStates.Visible;
             banner_listener = new AdMobBannerlistener();
             bannerview.AdListener = banner_listener;
-            var requestbanner = new AdRequest.Builder().AddTestDevice(test_device_id).Build();
+            var requestbanner = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(test_device_id).Build();
             bannerview.LoadAd(requestbanner);
             layoutBanner = new LinearLayout(_activity);
             layoutBanner.SetHorizontalGravity(GravityFlags.Center);
@@ -185,7 +185,7 @@ namespace Shared
         {
             if (mInterstitialAd.IsLoaded == false)
             {
-                var requestIstitial = new AdRequest.Builder().AddTestDevice(test_device_id).Build();
+                var requestIstitial = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(test_device_id).Build();
                 mInterstitialAd.LoadAd(requestIstitial);
             }
         }
@@ -193,7 +193,7 @@ namespace Shared
         private void LoadVideoAd()
         {
             if (reward.IsLoaded == false)
-                reward.LoadAd(rewarded_videoID, new AdRequest.Builder().AddTestDevice(test_device_id).Build());
+                reward.LoadAd(rewarded_videoID, new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(test_device_id).Build());
         }
 
         void ShowFullScreenAd()

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -201,7 +200,7 @@ namespace Shared
             GamePlay.Instance.screenManager.skeletonRenderer.Begin();
             GamePlay.Instance.screenManager.skeletonRenderer.Draw(skeleton);
             GamePlay.Instance.screenManager.skeletonRenderer.End();
-            Matrix viewTransform = GamePlay.Instance.screenManager._camera.GetViewMatrix(Vector2.Zero);
+            Matrix viewTransform = GamePlay.Instance.screenManager._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend,
                         null, null, null, null, viewTransform);
         }
@@ -215,7 +214,7 @@ namespace Shared
             GamePlay.Instance.screenManager.skeletonRenderer.Begin();
             GamePlay.Instance.screenManager.skeletonRenderer.Draw(skeleton);
             GamePlay.Instance.screenManager.skeletonRenderer.End();
-            Matrix viewTransform = GamePlay.Instance.screenManager._camera.GetViewMatrix(Vector2.Zero);
+            Matrix viewTransform = GamePlay.Instance.screenManager._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend,
                         null, null, null, null, viewTransform);
         }

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Shared;
 using Toy_Blast;
 using Microsoft.Xna.Framework.Input.Touch;
-using newproject;
 using DBHelper;
 using TweenAccesors;
 using TweenEngine;

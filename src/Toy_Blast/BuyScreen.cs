@@ -4,12 +4,10 @@
  * slide tween that both of them read. Taps are read only once the panel has settled. A purchase
  * sets the move count, deducts the coins, saves them and swaps the screen away.
  */
-using AccountBook;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using Shared;
-using Shared.View_Controllers.Game_Page;
 using TweenAccesors;
 using TweenEngine;
 

@@ -57,7 +57,7 @@ namespace Toy_Blast
 
             current = new Vector2(current_pos.X, current_pos.Y);
             final = GamePlay.Instance._list_of_target[position].position;
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             scale = 0;
             score = 1;
@@ -166,7 +166,7 @@ namespace Toy_Blast
 
             current = new Vector2(current_pos.X, current_pos.Y);
             final = GamePlay.Instance._list_of_target[position].position;
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             this.scale = 0;
             score = 1;
@@ -226,7 +226,7 @@ namespace Toy_Blast
 			// = 10 + 120 + 30 = 160.
 			current = new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight) + new Vector2(GamePlay.imageWidth / 2, GamePlay.imageHeight / 2);
             final = GamePlay.Instance._list_of_target[position].position;
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             this.scale = 0;
             score = 1;
@@ -268,7 +268,7 @@ namespace Toy_Blast
 
 			current = new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight) + new Vector2(GamePlay.imageWidth / 2, GamePlay.imageHeight / 2);
             final = GamePlay.Instance._list_of_target[position].position;
-            speed = Vector2.Distance(current, final) / 50;
+            speed = Microsoft.Xna.Framework.Vector2.Distance(current, final) / 50;
 
             scale = 0;
             score = 1;

@@ -23,7 +23,7 @@ namespace Toy_Blast
 
         public override bool DeleteBlockFromList(int _row, int _col, bool notCheckPower = false)
         {
-            return true;
+            return matrix_index == "Fixed_Rotor";
         }
 
 

@@ -9,7 +9,6 @@ using Spine;
 using Toy_Blast.Code_Files;
 using Toy_Blast.Code_Files.Fixed_Items;
 using Panda_Farm_Rescue.Toy_Blast_Mode;
-using Collect = Toy_Blast.Code_Files.Collect;
 using GameTime = Microsoft.Xna.Framework.GameTime;
 using Point = Microsoft.Xna.Framework.Point;
 using Rectangle = Microsoft.Xna.Framework.Rectangle;
@@ -17,7 +16,6 @@ using Plugin.InAppBilling;
 using Pet_Blast_Rescue.Script.Code_Files;
 using TweenAccesors;
 using TweenEngine;
-using Element = Toy_Blast.Code_Files.Element;
 using Timer = System.Timers.Timer;
 
 namespace Toy_Blast
@@ -293,7 +291,7 @@ namespace Toy_Blast
 
         public override void SetAdRectangle()
         {
-            screenManager.adProviderRectangle = Rectangle((GameScreen.Device_Width - HorizontalGem) / 2, 750, HorizontalGem, 50);
+            screenManager.adProviderRectangle = Rectangle((Device_Width - HorizontalGem) / 2, 750, HorizontalGem, 50);
             base.SetAdRectangle();
         }
 
@@ -730,7 +728,7 @@ namespace Toy_Blast
                         }
                         else{
                             canMove = true;
-                            Timeline.createParallel().beginParallel().push(Tween.to(_tweenObject, 0, 1f).ease(TweenEquations.easeInOutElastic).target(800f)).push(Tween.to(_tweenObject, 1, 1f).ease(TweenEquations.easeNone).target(0.1f)).end().start(screenManager.tweenManager);
+                            TweenEngine.Timeline.createParallel().beginParallel().push(Tween.to(_tweenObject, 0, 1f).ease(TweenEquations.easeInOutElastic).target(800f)).push(Tween.to(_tweenObject, 1, 1f).ease(TweenEquations.easeNone).target(0.1f)).end().start(screenManager.tweenManager);
                         }
                     }
                 }
@@ -823,13 +821,13 @@ namespace Toy_Blast
             imageWidth = 50;
             imageHeight = 50;
             leftGap = (480 - cols * imageWidth) / 2;
-            upperGap = (GameScreen.Device_Height - imageHeight * rows) / 2 - 20;
+            upperGap = (Device_Height - imageHeight * rows) / 2 - 20;
             scale_for_orientation = 1.02f;
             JumpingMatrixObjects.shoot_position = Vector2(425, 65);
             _star_xy[0] = new Point(279, 95);
             _star_xy[1] = new Point(350, 96);
             _star_xy[2] = new Point(447, 100);
-            moves_bonus_position = Vector2(GameScreen.Device_Width / 2, GameScreen.Device_Height / 2);
+            moves_bonus_position = Vector2(Device_Width / 2, Device_Height / 2);
             float x1 = 170f + (HorizontalGem - 85 * _list_of_target.Count) / 2;
             float temp_gap = 65;
             if (_list_of_target.Count == 4)

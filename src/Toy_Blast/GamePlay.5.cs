@@ -1,22 +1,18 @@
 using System;
 using System.Linq;
 using Shared;
-using MonoGame.Extended.ViewportAdapters;
 using MonoGame.Extended;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Android.Content;
-using MonoGame.Spine;
 using SQLite;
 using MonoGame.Extended.TextureAtlases;
 using Android.Views;
 using MonoGame.Extended.Particles;
-using MonoGame.Extended.Particles.Modifiers.Containers;
 using MonoGame.Extended.Particles.Modifiers.Interpolators;
 using MonoGame.Extended.Particles.Modifiers;
 

@@ -223,7 +223,7 @@ namespace Toy_Blast
         public int pet_rescued_count = 0;
         public int noOfTreasureAvaliable = 6;
 
-        int xHelp =0, yHelp=0, sourceRectColumn=0, helpTextNumber=0, max_help_number=126;
+        internal int xHelp =0, yHelp=0, sourceRectColumn=0, helpTextNumber=0, max_help_number=126;
         float x_shift, y_shift;
 
         

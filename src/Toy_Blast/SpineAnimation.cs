@@ -176,7 +176,7 @@ namespace Toy_Blast
 
             _screen.skeletonRenderer.End();
             
-            var viewMatrix = _screen._camera.GetViewMatrix(Vector2.Zero);
+            var viewMatrix = _screen._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
             spriteBatch.Begin(transformMatrix: viewMatrix);
         }
         public void Draw(Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch, ScreenManager _screen)
@@ -189,7 +189,7 @@ namespace Toy_Blast
 
             _screen.skeletonRenderer.End();
 
-            var viewMatrix = _screen._camera.GetViewMatrix(Vector2.Zero);
+            var viewMatrix = _screen._camera.GetViewMatrix(Microsoft.Xna.Framework.Vector2.Zero);
             spriteBatch.Begin(transformMatrix: viewMatrix);
         }
     }

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using TweenEngine;
 using MonoGame.Extended.Particles.Modifiers;
-using MonoGame.Extended.Particles.Modifiers.Containers;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Input;
 

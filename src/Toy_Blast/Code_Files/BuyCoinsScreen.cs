@@ -9,7 +9,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -19,7 +18,6 @@ using Plugin.CurrentActivity;
 using Microsoft.AppCenter.Analytics;
 using Shared;
 using Plugin.InAppBilling;
-using Storage;
 using MonoGame.Extended.BitmapFonts;
 
 namespace Toy_Blast.Code_Files

@@ -5,11 +5,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using System.Timers;
-using static Toy_Blast.Code_Files.Shared.GameScreen;
-using Toy_Blast.Code_Files.Shared;
+using Shared;
 using System.Runtime.CompilerServices;
 using TweenEngine;
-using static Toy_Blast.Code_Files.TweenAccesors;
 
 
 namespace Toy_Blast.Code_Files

@@ -2,10 +2,10 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using System.Timers;
-using static Toy_Blast.Code_Files.Shared.GameScreen;
-using Toy_Blast.Code_Files.Shared;
+using static Shared.GameScreen;
+using Shared;
 using TweenEngine;
-using static Toy_Blast.Code_Files.TweenAccesors;
+using TweenAccesors;
 
 namespace Toy_Blast.Code_Files
 {

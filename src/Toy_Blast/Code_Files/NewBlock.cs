@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Toy_Blast.Shared;
+using Shared;
 using Microsoft.Xna.Framework.Graphics;
 using TweenEngine;
-using Toy_Blast.TweenAccesors;
+using TweenAccesors;
 
 namespace Toy_Blast.Code_Files
 {

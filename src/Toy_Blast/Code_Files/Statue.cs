@@ -1,5 +1,5 @@
 using Microsoft.Xna.Framework;
-using Toy_Blast.Shared;
+using Shared;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Toy_Blast.Code_Files

@@ -2,15 +2,10 @@ using System;
 using Microsoft.Xna.Framework.Content;
 using Supernova.Particles2D;
 using Supernova.Particles2D.Modifiers.Alpha;
-using Supernova.Particles2D.Modifiers.Color;
 using Supernova.Particles2D.Modifiers.Movement.Gravity;
-using Supernova.Particles2D.Modifiers.Movement.Orbit;
-using Supernova.Particles2D.Modifiers.Rotation;
-using Supernova.Shapes;
-using Toy_Blast.Shared;
+using Shared;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Supernova.Particles2D.Emission;
 using Supernova.Particles2D.Patterns;
 
 namespace Toy_Blast.Code_Files

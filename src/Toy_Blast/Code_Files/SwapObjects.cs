@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 using TweenAccesors;
 using TweenEngine;
 using Toy_Blast.Code_Files;
-using Toy_Blast.Shared;
+using Shared;
 
 namespace Toy_Blast.Code_Files
 {

@@ -8,8 +8,7 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Content;
 using TweenEngine;
 using TweenAccesors;
-using Toy_Blast.Code_Files.Attributes;
-using Toy_Blast.Shared;
+using Shared;
 using System.Xml.Linq;
 
 namespace Toy_Blast.Code_Files.Fixed_Items

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Content;
 using TweenEngine;
-using Toy_Blast.Shared;
 using TweenAccesors;
 
 namespace Toy_Blast.Code_Files.Fixed_Items

@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using ClassLibrary1;
-using Toy_Toon_Crush.Code_Files.Event_Prop;
 using Plugin.InAppBilling.Abstractions;
-using Toy_Blast.Shared;
 using TweenEngine;
 using Shared;
 

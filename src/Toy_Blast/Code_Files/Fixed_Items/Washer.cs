@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using ClassLibrary1;
 using Plugin.InAppBilling.Abstractions;
-using Toy_Blast.Code_Files.Event_Prop;
 using TweenEngine;
 using Shared;
 

@@ -1,0 +1,73 @@
+namespace Toy_Blast
+{
+    /// <summary>
+    /// The settings of each level that Levels.txt does not hold: moves, goals, the colours in play,
+    /// the refill pool and what the level's pieces need. The board itself comes from Levels.txt.
+    /// </summary>
+    class LevelMatrix
+    {
+        private static LevelMatrix levelMatrix;
+        public int moves;
+
+        public static LevelMatrix Instance
+        {
+            get
+            {
+                if (levelMatrix == null)
+                {
+                    levelMatrix = new LevelMatrix();
+                }
+                return levelMatrix;
+            }
+        }
+
+        public void Level(int levelId, int[,] matrix)
+        {
+            GamePlay game = GamePlay.Instance;
+            GamePlay.rows = matrix.GetLength(0);
+            GamePlay.cols = matrix.GetLength(1);
+            game.virtualMatrix = matrix;
+            game._list_of_target.Clear();
+            switch (levelId)
+            {
+                case 1:
+                    moves = 20;
+                    GamePlay.targetScore = 2000;
+                    AddTarget(1, 10);
+                    AddTarget(2, 10);
+                    AddColours(1, 2, 3, 4);
+                    game.helpTextNumber = 1;
+                    game.isDrawHelp = true;
+                    break;
+                case 2:
+                    moves = 25;
+                    GamePlay.targetScore = 3000;
+                    AddTarget(3, 15);
+                    AddTarget(4, 15);
+                    AddColours(1, 2, 3, 4);
+                    break;
+                default:
+                    moves = 30;
+                    GamePlay.targetScore = 4000;
+                    AddTarget(1, 20);
+                    AddTarget(5, 20);
+                    AddColours(1, 2, 3, 4, 5);
+                    break;
+            }
+        }
+
+        void AddTarget(int code, int count)
+        {
+            GamePlay.Instance._list_of_target.Add(new Target(code, count, GamePlay.Instance._list_of_target.Count, GamePlay.rotor_leaf));
+        }
+
+        /// <summary>
+        /// The colours a level starts with, which are also its refill pool.
+        /// </summary>
+        void AddColours(params int[] colours)
+        {
+            GamePlay.Instance._initial_indexes.AddRange(colours);
+            GamePlay.Instance.Addindex_to_list(colours);
+        }
+    }
+}
