@@ -141,6 +141,13 @@ namespace Toy_Blast
 						screenManager.swapScreen();
 
 					}
+					else if (screenManager.checkPoints(Rectangle(80, 620, 320, 100)))
+					{
+						// Five moves for watching a video: the reward comes back through
+						// ScreenManager.Reward_User.
+						ScreenManager.free_coins = false;
+						screenManager._ads.ShowRewardedVideo();
+					}
 
 				}
 
@@ -176,6 +183,7 @@ namespace Toy_Blast
 
 			spriteBatch.Draw(screenManager.blank, Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.7f);
 			spriteBatch.Draw(GamePlay.Instance._assets[(int)_Image_Index.instructions_0], Vector2(Device_Width / 2, Device_Height / 2) + _tween.Location, null, Color.White, 0, Vector2(GamePlay.Instance._assets[(int)_Image_Index.instructions_0].Width/2, GamePlay.Instance._assets[(int)_Image_Index.instructions_0].Height/2), 2f/3f, SpriteEffects.None, 0);
+			spriteBatch.Draw(GamePlay.Instance._assets[7], Rectangle(80, 620 + (int)_tween.Location.Y, 320, 100), Color.White);
 			spriteBatch.Draw(GamePlay.Instance._assets[2], Vector2(10, 10), Color.White);
 			
 			// The total is drawn twice: first a faded brown copy 1 px left and 1 px down as a

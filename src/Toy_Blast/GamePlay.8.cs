@@ -680,7 +680,7 @@ namespace Toy_Blast
         /// True when a group of two cubes or a special is on the board; otherwise the cubes are
         /// shuffled into places where a match exists.
         /// </summary>
-        bool is_Match_Available()
+        internal bool is_Match_Available()
         {
             if (HasMatch())
                 return true;
@@ -805,9 +805,17 @@ namespace Toy_Blast
         /// </summary>
         void GameStatus()
         {
-            if (isGameSummaryPage || isGoalScreen || _DrawHelp || !canDetectTouch || movesBonus)
+            if (isGameSummaryPage || isGoalScreen || _DrawHelp || movesBonus || _listOfCollect.Count > 0)
                 return;
-            if (AllTargetsMet() && _listOfCollect.Count == 0)
+            if (canGoFurther && moves <= 0)
+            {
+                LevelLost();
+            }
+            else if (!canDetectTouch)
+            {
+                return;
+            }
+            else if (AllTargetsMet())
             {
                 movesBonus = true;
                 canDetectTouch = false;
@@ -822,17 +830,10 @@ namespace Toy_Blast
                     isRearrangementDone = true;
                 }
             }
-            else if (moves <= 0 && !AllTargetsMet())
+            else if (moves <= 0)
             {
-                if (canGoFurther)
-                {
-                    LevelLost();
-                }
-                else
-                {
-                    canDetectTouch = false;
-                    screenManager.setCurrentScreen(BuyScreen.Instance, true);
-                }
+                canDetectTouch = false;
+                screenManager.setCurrentScreen(BuyScreen.Instance, true);
             }
         }
 

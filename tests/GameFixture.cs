@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using DBHelper;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using Shared;
+using Toy_Blast;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+
+    /// <summary>
+    /// One running game for all tests, started as Activity1.OnCreate starts it (save file, then
+    /// Start), stepped frame by frame instead of by Game.Run, and tapped through the touch panel's
+    /// gesture queue in window pixels.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public readonly Start Game;
+        public readonly string Home = Directory.CreateTempSubdirectory("game").FullName;
+        TimeSpan total;
+        static readonly MethodInfo run_queued_work = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
+            .GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+
+        public GameFixture()
+        {
+            // On .NET for Linux the Personal folder, where the save file goes, is $HOME/Documents.
+            Directory.CreateDirectory(Path.Combine(Home, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", Home);
+            Activity1._instance = new Activity1();
+            new DatabaseHelperClass().CreateDatabase();
+            Game = new Start();
+            Game.RunOneFrame();
+            for (int i = 0; i < 2000 && ScreenManager.updateableGameScreen != LevelPage.Instance; i++)
+            {
+                Thread.Sleep(5);
+                Step();
+            }
+            Assert.Same(LevelPage.Instance, ScreenManager.updateableGameScreen);
+        }
+
+        public ScreenManager Manager => ScreenManager._instance;
+
+        /// <summary>
+        /// One frame of 1/30 s. GPU work that other threads queue for the game's thread (the
+        /// splash screen loads on one) runs first, as Game.Tick does.
+        /// </summary>
+        public void Step(int frames = 1)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                run_queued_work.Invoke(null, null);
+                TimeSpan frame = TimeSpan.FromSeconds(1 / 30.0);
+                total += frame;
+                GameTime time = new GameTime(total, frame);
+                Manager.Update(time);
+                Manager.Draw(time);
+            }
+        }
+
+        public bool StepUntil(Func<bool> condition, int frames = 900)
+        {
+            for (int i = 0; i < frames && !condition(); i++)
+                Step();
+            return condition();
+        }
+
+        /// <summary>
+        /// A tap at a point of the 480x800 virtual screen, read by the top screen on the next frame.
+        /// </summary>
+        public void Tap(float x, float y)
+        {
+            Vector2 origin = Manager._camera.WindowToVirtual(Vector2.Zero, Vector2.Zero);
+            Vector2 unit = Manager._camera.WindowToVirtual(Vector2.One, Vector2.Zero) - origin;
+            Vector2 window = (new Vector2(x, y) - origin) / unit;
+            Type state = typeof(TouchPanel).Assembly.GetType("Microsoft.Xna.Framework.Input.Touch.TouchPanelState");
+            const BindingFlags any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            object touch = null;
+            for (Type type = Game.Window.GetType(); touch == null && type != null; type = type.BaseType)
+            {
+                touch = type.GetProperty("TouchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window)
+                    ?? type.GetField("TouchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window)
+                    ?? type.GetField("_touchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window);
+            }
+            var queue = (Queue<GestureSample>)(state.GetField("GestureList", any)?.GetValue(touch) ?? state.GetProperty("GestureList", any).GetValue(touch));
+            queue.Enqueue(new GestureSample(GestureType.Tap, total, window, Vector2.Zero, Vector2.Zero, Vector2.Zero));
+            Step();
+        }
+
+        public void TapCell(int row, int col)
+        {
+            Tap(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Linq;
+using Shared;
+using Toy_Blast;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The level page and the start of a level.
+    /// </summary>
+    [Collection("Game")]
+    public class LevelTests
+    {
+        readonly GameFixture game;
+
+        public LevelTests(GameFixture fixture)
+        {
+            game = fixture;
+            game.Manager.setCurrentScreen(LevelPage.Instance);
+            game.Step();
+        }
+
+        [Fact]
+        public void TappingLevelOneBuildsItsBoardAndGoals()
+        {
+            game.Tap(80, 210);
+            Assert.Same(GamePlay.Instance, ScreenManager.updateableGameScreen);
+            Assert.Equal(1, GamePlay.levelNumber);
+            Assert.Equal(new[] { 8, 8 }, new[] { GamePlay.rows, GamePlay.cols });
+            Assert.Equal("Move_Block1", GamePlay._matrix[0, 0]);
+            Assert.Equal("Move_Block4", GamePlay._matrix[7, 0]);
+            Assert.Equal(new[] { "Move_Block1", "Move_Block2" }, GamePlay.Instance._list_of_target.Select(t => t.Index));
+            Assert.All(GamePlay.Instance._list_of_target, t => Assert.Equal(10, t.Level_display_count));
+            Assert.Equal(20, GamePlay.moves);
+            Assert.Equal(new[] { "Move_Block1", "Move_Block2", "Move_Block3", "Move_Block4", "Move_Block1", "Move_Block2" }, GamePlay.Instance._random_indexes);
+            game.Step(10);
+        }
+
+        [Fact]
+        public void ALockedLevelDoesNotStart()
+        {
+            MainPage.LevelNumber = 1;
+            game.Tap(190, 210);
+            Assert.Same(LevelPage.Instance, ScreenManager.updateableGameScreen);
+        }
+    }
+}
