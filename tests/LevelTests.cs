@@ -23,7 +23,7 @@ namespace Tests
         [Fact]
         public void TappingLevelOneBuildsItsBoardAndGoals()
         {
-            game.Tap(80, 210);
+            game.Tap(80, 160);
             Assert.Same(GamePlay.Instance, ScreenManager.updateableGameScreen);
             Assert.Equal(1, GamePlay.levelNumber);
             Assert.Equal(new[] { 8, 8 }, new[] { GamePlay.rows, GamePlay.cols });
@@ -40,7 +40,7 @@ namespace Tests
         public void ALockedLevelDoesNotStart()
         {
             MainPage.LevelNumber = 1;
-            game.Tap(190, 210);
+            game.Tap(190, 160);
             Assert.Same(LevelPage.Instance, ScreenManager.updateableGameScreen);
         }
     }

@@ -12,8 +12,9 @@ namespace Tests
         {
             MainPage.LevelNumber = GamePlay.Instance.valid_levels.Length;
             game.Manager.setCurrentScreen(LevelPage.Instance);
+            LevelPage.Instance.page = (level - 1) / 12;
             game.Step();
-            game.Tap(80 + ((level - 1) % 4) * 110, 210 + ((level - 1) / 4) * 120);
+            game.Tap(80 + ((level - 1) % 4) * 110, 160 + ((level - 1) % 12 / 4) * 120);
             game.Step(150);
             if (GamePlay.Instance.isDrawHelp)
                 game.Tap(240, 400);

@@ -85,6 +85,7 @@ namespace Shared
                 };
             }
             star[0] = _textures[5];
+            GamePlay.Instance.valid_levels = ReadLevelIds();
             if (!is_save_data_read)
             {
                 MainPage.GetCScoreList();
@@ -92,13 +93,45 @@ namespace Shared
             }
         }
 
+        /// <summary>
+        /// The ids of the levels in Levels.txt, in order: level n plays the n-th of them.
+        /// </summary>
+        static int[] ReadLevelIds()
+        {
+            List<int> ids = new List<int>();
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(Activity1._instance.Assets.Open("Levels.txt")))
+            {
+                string line;
+                while (!string.IsNullOrEmpty(line = reader.ReadLine()))
+                    ids.Add(Convert.ToInt32(line.Split('~')[0]));
+            }
+            return ids.ToArray();
+        }
+
         #endregion
 
         #region Layout
 
+        /// <summary>
+        /// The levels are shown twelve to a page; a level's button is in the grid of its page.
+        /// </summary>
+        internal int page;
+        const int levels_per_page = 12;
+
         Rectangle LevelButton(int level)
         {
-            return new Rectangle(40 + ((level - 1) % 4) * 110, 170 + ((level - 1) / 4) * 120, 80, 80);
+            int place = (level - 1) % levels_per_page;
+            return new Rectangle(40 + (place % 4) * 110, 120 + (place / 4) * 120, 80, 80);
+        }
+
+        bool IsOnPage(int level)
+        {
+            return (level - 1) / levels_per_page == page;
+        }
+
+        int PageCount
+        {
+            get { return (GamePlay.Instance.valid_levels.Length + levels_per_page - 1) / levels_per_page; }
         }
 
         Rectangle BoosterButton(int i)
@@ -109,6 +142,8 @@ namespace Shared
         static readonly Rectangle home_button = new Rectangle(10, 15, 60, 60);
         static readonly Rectangle shop_button = new Rectangle(400, 15, 60, 60);
         static readonly Rectangle chest_button = new Rectangle(10, 700, 80, 80);
+        static readonly Rectangle previous_page = new Rectangle(10, 490, 60, 60);
+        static readonly Rectangle next_page = new Rectangle(410, 490, 60, 60);
 
         #endregion
 
@@ -117,6 +152,7 @@ namespace Shared
         public override void ReInitialize()
         {
             isBottomAddAvailable = true;
+            page = Math.Min(PageCount - 1, (Math.Max(1, MainPage.LevelNumber) - 1) / levels_per_page);
             base.ReInitialize();
         }
 
@@ -150,6 +186,10 @@ namespace Shared
                     screenManager.setCurrentScreen(BuyCoinsScreen.Instance, true);
                     return;
                 }
+                if (screenManager.checkPoints(previous_page) && page > 0)
+                    page--;
+                else if (screenManager.checkPoints(next_page) && page < PageCount - 1)
+                    page++;
                 for (int i = 0; i < _power_count.Length; i++)
                 {
                     if (screenManager.checkPoints(BoosterButton(i)) && _power_count[i] > 0)
@@ -160,7 +200,7 @@ namespace Shared
                 }
                 for (int level = 1; level <= GamePlay.Instance.valid_levels.Length; level++)
                 {
-                    if (screenManager.checkPoints(LevelButton(level)) && level <= MainPage.LevelNumber)
+                    if (IsOnPage(level) && screenManager.checkPoints(LevelButton(level)) && level <= MainPage.LevelNumber)
                     {
                         AudioManager.PlaySound("click");
                         StartLevel(level);
@@ -199,7 +239,7 @@ namespace Shared
             int coins = _coin._coins.Count > 0 ? _coin.coinCount : MainPage.TotalCoins;
             spriteBatch.DrawString(gameFont, coins.ToString(), Vector2(280, 30), Color.White);
 
-            for (int level = 1; level <= GamePlay.Instance.valid_levels.Length; level++)
+            for (int level = page * levels_per_page + 1; level <= Math.Min(GamePlay.Instance.valid_levels.Length, (page + 1) * levels_per_page); level++)
             {
                 Rectangle button = LevelButton(level);
                 bool locked = level > MainPage.LevelNumber;
@@ -212,6 +252,10 @@ namespace Shared
                 }
             }
 
+            if (page > 0)
+                spriteBatch.Draw(_textures[18], previous_page, Color.White);
+            if (page < PageCount - 1)
+                spriteBatch.Draw(_textures[19], next_page, Color.White);
             for (int i = 0; i < _power_count.Length; i++)
             {
                 Rectangle button = BoosterButton(i);

@@ -46,9 +46,9 @@ namespace Toy_Blast
         public string[,] borderMatrix_above = new string[rows, cols];
 
         /// <summary>
-        /// Level number to level id in Levels.txt.
+        /// Level number to level id in Levels.txt; LevelPage reads the ids from the file.
         /// </summary>
-        public int[] valid_levels = { 1, 2, 3, 4, 5, 6 };
+        public int[] valid_levels = { 1 };
 
         #endregion
 

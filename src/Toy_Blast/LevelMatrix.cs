@@ -46,6 +46,10 @@ namespace Toy_Blast
                     AddTarget(4, 15);
                     AddColours(1, 2, 3, 4);
                     break;
+                // Levels that bring in the obstacles and goal items (ids 10 to 29).
+
+                // Levels that bring in the fixed items (ids 30 to 49).
+
                 default:
                     moves = 30;
                     GamePlay.targetScore = 4000;
