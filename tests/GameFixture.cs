@@ -28,6 +28,12 @@ namespace Tests
     {
         public readonly Start Game;
         public readonly string Home = Directory.CreateTempSubdirectory("game").FullName;
+
+        /// <summary>
+        /// The game's web requests go through a proxy on this port of 127.0.0.1, where a test can
+        /// start the version-check stand-in server.
+        /// </summary>
+        public readonly int ProxyPort = FreePort();
         TimeSpan total;
         static readonly MethodInfo run_queued_work = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
             .GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
@@ -37,6 +43,7 @@ namespace Tests
             // On .NET for Linux the Personal folder, where the save file goes, is $HOME/Documents.
             Directory.CreateDirectory(Path.Combine(Home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Home);
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ProxyPort);
             Activity1._instance = new Activity1();
             new DatabaseHelperClass().CreateDatabase();
             Game = new Start();
@@ -100,6 +107,15 @@ namespace Tests
         public void TapCell(int row, int col)
         {
             Tap(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
+        }
+
+        static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public void Dispose()
