@@ -94,6 +94,7 @@ namespace Tests
             Assert.Equal("0", new DBHelper.DatabaseHelperClass().ReadModeInformation()[1].Language);
             Assert.Equal(25, GamePlay.moves);
 
+            PlayHelpers.NoMatchBoard();
             string[] before = GamePlay._matrix.Cast<string>().ToArray();
             game.Tap(88, 705);
             game.TapCell(0, 0);

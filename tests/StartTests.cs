@@ -71,7 +71,7 @@ namespace Tests
             game.TapCell(1, 5);
             Assert.Equal(19, GamePlay.moves);
 
-            game.StartLevel(2);
+            game.StartLevel(System.Array.IndexOf(GamePlay.Instance.valid_levels, 6) + 1);
             Assert.False(GamePlay.Instance.isDrawHelp);
             Assert.True(GamePlay.Instance.canDetectTouch);
         }

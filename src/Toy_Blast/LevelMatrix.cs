@@ -36,15 +36,39 @@ namespace Toy_Blast
                     AddTarget(1, 10);
                     AddTarget(2, 10);
                     AddColours(1, 2, 3, 4);
-                    game.helpTextNumber = 1;
-                    game.isDrawHelp = true;
+                    Help(1);
                     break;
                 case 2:
                     moves = 25;
                     GamePlay.targetScore = 3000;
                     AddTarget(3, 15);
                     AddTarget(4, 15);
+                    AddColours(1, 2, 3, 4, 5);
+                    Help(3);
+                    break;
+                case 3:
+                    moves = 30;
+                    GamePlay.targetScore = 4000;
+                    AddTarget(1, 20);
+                    AddTarget(5, 20);
+                    AddColours(1, 2, 3, 4, 5);
+                    Help(5);
+                    break;
+                case 4:
+                    moves = 25;
+                    GamePlay.targetScore = 4000;
+                    AddTarget(2, 20);
+                    AddTarget(5, 20);
+                    AddColours(1, 2, 3, 4, 5);
+                    Help(7);
+                    break;
+                case 5:
+                    moves = 25;
+                    GamePlay.targetScore = 4000;
+                    AddTarget(300, 1);
+                    AddTarget(900, 2);
                     AddColours(1, 2, 3, 4);
+                    Help(9);
                     break;
                 // Levels that bring in the obstacles and goal items (ids 10 to 29).
 
@@ -58,6 +82,15 @@ namespace Toy_Blast
                     AddColours(1, 2, 3, 4, 5);
                     break;
             }
+        }
+
+        /// <summary>
+        /// The tutorial overlay shown before the level's first move.
+        /// </summary>
+        void Help(int help_number)
+        {
+            GamePlay.Instance.helpTextNumber = help_number;
+            GamePlay.Instance.isDrawHelp = true;
         }
 
         void AddTarget(int code, int count)
