@@ -43,5 +43,16 @@ namespace Tests
             game.Tap(190, 160);
             Assert.Same(LevelPage.Instance, ScreenManager.updateableGameScreen);
         }
+    
+        [Fact]
+        public void AChosenBoosterIsSpentAndPlacedOnTheBoard()
+        {
+            LevelPage.Instance._power_count[1] = 1;
+            game.Tap(240, 640);
+            game.StartLevel(System.Array.IndexOf(GamePlay.Instance.valid_levels, 6) + 1);
+            Assert.Equal(0, LevelPage.Instance._power_count[1]);
+            Assert.Contains("Move_Bomb_Blast", GamePlay._matrix.Cast<string>());
+            Assert.Equal("0", new DBHelper.DatabaseHelperClass().ReadModeInformation()[2].Launch);
+        }
     }
 }

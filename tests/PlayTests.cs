@@ -77,9 +77,11 @@ namespace Tests
                 target.Level_display_count = target.Index == "Move_Block1" ? 2 : 0;
                 target.Target_count = target.Level_display_count;
             }
-            GamePlay.moves = 1;
+            GamePlay.moves = 3;
             game.TapCell(1, 5);
+            Assert.True(game.StepUntil(() => GamePlay.Instance._listOfJumping.Count > 0, 600));
             Assert.True(game.StepUntil(() => ScreenManager.updateableGameScreen == GameSummary.Instance, 1500));
+            Assert.Equal(0, GamePlay.moves);
             Assert.True(GameSummary.isLevelComplete);
             Assert.Equal(2, MainPage.LevelNumber);
             tblStar saved = new DatabaseHelperClass().ReadLevelInfo(1);

@@ -38,8 +38,8 @@ namespace Tests
             int goal_three = Goal(3), goal_four = Goal(4);
             game.TapCell(row, col);
             game.Settle();
-            Assert.Equal(goal_three - three, Goal(3));
-            Assert.Equal(goal_four - four, Goal(4));
+            Assert.Equal(Math.Max(0, goal_three - three), Goal(3));
+            Assert.Equal(Math.Max(0, goal_four - four), Goal(4));
         }
 
         static IEnumerable<(int, int)> Row(int row) => Enumerable.Range(0, GamePlay.cols).Select(j => (row, j));
@@ -100,6 +100,31 @@ namespace Tests
             game.TapCell(0, 0);
             game.Step(60);
             Assert.Equal(before, GamePlay._matrix.Cast<string>());
+        }
+    
+        [Fact]
+        public void TheCleanersTheCrystalAndTheChangerWorkOnTheTappedCell()
+        {
+            for (int i = 1; i < 5; i++)
+                MainPage._power_count[i] = 1;
+            game.Tap(88 + 77, 705);
+            FireAndCheck(4, 3, Row(4));
+            PlayHelpers.NoMatchBoard();
+            game.Tap(88 + 2 * 77, 705);
+            FireAndCheck(4, 3, Column(3));
+            PlayHelpers.NoMatchBoard();
+            game.Tap(88 + 3 * 77, 705);
+            FireAndCheck(4, 3, from i in Enumerable.Range(0, 8) from j in Enumerable.Range(0, 8) where GamePlay._matrix[i, j] == "Move_Block3" select (i, j));
+
+            PlayHelpers.NoMatchBoard();
+            game.Tap(88 + 4 * 77, 705);
+            game.TapCell(4, 3);
+            int count = GamePlay.Instance.block_indexes.Count;
+            int last = GamePlay.Instance.block_indexes[count - 1];
+            game.Tap((480 - (count * 67 - 6)) / 2 + (count - 1) * 67 + 30, 705);
+            Assert.Equal("Move_Block" + last, GamePlay._matrix[4, 3]);
+            Assert.All(MainPage._power_count, n => Assert.Equal(0, n));
+            Assert.Equal(25, GamePlay.moves);
         }
     }
 }

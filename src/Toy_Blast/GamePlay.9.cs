@@ -40,7 +40,8 @@ namespace Toy_Blast
         }
 
         /// <summary>
-        /// Fires a rocket along the column; a power tool fires one rocket up from the cell.
+        /// Fires a rocket along the column; a power tool fires one rocket up from the given row,
+        /// which for the column cleaner is just under the board.
         /// </summary>
         public void VerticalGemColumnBlast(int row, int col, bool is_tool = false, bool is_show_rocket = false, bool is_check_for_collect = false, int rocket_index = 8, bool is_create_fog = true, bool can_blank = true)
         {
@@ -325,13 +326,13 @@ namespace Toy_Blast
                     break;
                 case 2:
                     canDetectTouch = false;
-                    VerticalGemColumnBlast(rows - 1, col, true, true, false);
+                    VerticalGemColumnBlast(rows, col, true, true, false);
                     break;
                 case 3:
                     if (CubeColor(value) == null)
                         return;
                     canDetectTouch = false;
-                    _list_of_color_blast.Add(new Color_Blast(CellCentre(row, col), row, col, CubeColor(value)));
+                    _list_of_color_blast.Add(new Color_Blast(Vector2(88 + 3 * 77, 705), row, col, CubeColor(value)));
                     break;
                 case 4:
                     if (CubeColor(value) == null || value.Length != "Move_Block1".Length)
