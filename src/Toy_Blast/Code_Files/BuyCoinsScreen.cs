@@ -29,7 +29,7 @@ namespace Toy_Blast.Code_Files
         /// The order matches the rows in Draw, and Update treats the last entry as the ad-removal
         /// item, so it must stay last.
         /// </summary>
-        string[] product_ids = {"buy_1000_coins","2500_coins", "5500_coins_remove_ads","12000_coins_remove_ads","25000_coins_remove_ads", "60000_coins_remove_ads","remove_ads" };
+        string[] product_ids = {"1000_coins","2500_coins", "5500_coins_remove_ads","12000_coins_remove_ads","25000_coins_remove_ads", "60000_coins_remove_ads","remove_ads" };
         static private BuyCoinsScreen _instance;
 
         /// <summary>
