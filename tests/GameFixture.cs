@@ -35,8 +35,9 @@ namespace Tests
         /// </summary>
         public readonly int ProxyPort = FreePort();
         TimeSpan total;
-        static readonly MethodInfo run_queued_work = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
-            .GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        static readonly Type threading = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading");
+        static readonly MethodInfo run_queued_work = threading.GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        static readonly FieldInfo game_thread = threading.GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
 
         public GameFixture()
         {
@@ -56,14 +57,26 @@ namespace Tests
             Assert.Same(LevelPage.Instance, ScreenManager.updateableGameScreen);
         }
 
-        public ScreenManager Manager => ScreenManager._instance;
+        /// <summary>
+        /// The game's screen manager, used from the calling test's thread.
+        /// </summary>
+        public ScreenManager Manager
+        {
+            get
+            {
+                game_thread.SetValue(null, Environment.CurrentManagedThreadId);
+                return ScreenManager._instance;
+            }
+        }
 
         /// <summary>
-        /// One frame of 1/30 s. GPU work that other threads queue for the game's thread (the
-        /// splash screen loads on one) runs first, as Game.Tick does.
+        /// One frame of 1/30 s. xunit may run each test on another thread, which then becomes the
+        /// game's thread; GPU work that other threads queue for it (the splash screen loads on
+        /// one) runs first, as Game.Tick does.
         /// </summary>
         public void Step(int frames = 1)
         {
+            game_thread.SetValue(null, Environment.CurrentManagedThreadId);
             for (int i = 0; i < frames; i++)
             {
                 run_queued_work.Invoke(null, null);

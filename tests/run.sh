@@ -7,4 +7,4 @@ if [ ! -e /dev/snd ] && [ ! -f "$HOME/.asoundrc" ]; then
     printf 'pcm.!default { type null }\nctl.!default { type hw card 0 }\n' > "$HOME/.asoundrc"
 fi
 dotnet tool restore
-xvfb-run -a -s "-screen 0 1024x768x24" dotnet test tests/Tests.csproj
+xvfb-run -a -s "-screen 0 1024x768x24" dotnet test tests/Tests.csproj --blame-hang-timeout 10m
