@@ -17,6 +17,7 @@ namespace Tests
         {
             game = fixture;
             game.Manager.setCurrentScreen(LevelPage.Instance);
+            LevelPage.Instance.page = 0;
             game.Step();
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
+using Panda_Farm_Rescue.Toy_Blast_Mode;
 using Shared;
 using Toy_Blast.Code_Files;
 using Toy_Blast.Code_Files.Fixed_Items;
@@ -71,6 +72,10 @@ namespace Toy_Blast
                 else if (CubeColor(_matrix[row, col]) != null)
                 {
                     BlastGroup(row, col);
+                }
+                else if (_matrix[row, col].StartsWith("Move_Cat"))
+                {
+                    BlastGlassCases(row, col);
                 }
             }
         }
@@ -148,13 +153,18 @@ namespace Toy_Blast
         }
 
         /// <summary>
-        /// Starts a move: the adjacency marks of the last move are cleared and one move is spent.
+        /// Starts a move: the adjacency marks of the last move (on cells, stackers and statues) are
+        /// cleared and one move is spent.
         /// </summary>
         void BeginMove()
         {
             for (int i = 0; i < rows; i++)
                 for (int j = 0; j < cols; j++)
                     _is_adjacent_touch[i, j] = false;
+            foreach (StackerRing stack in _listOfStack)
+                stack._is_adjacent_touch = false;
+            foreach (Statue statue in _listOfStatue)
+                statue.Reset();
             moves--;
             canDetectTouch = false;
             isIceDeleted = false;
@@ -211,6 +221,21 @@ namespace Toy_Blast
                     new Block(p.X, p.Y).DeleteBlockFromList(p.X, p.Y);
                 }
             }
+            canSetMoveindexMatrix = true;
+        }
+
+        /// <summary>
+        /// A tap on glass cases: two or more touching ones each crack, or are collected when
+        /// already cracked.
+        /// </summary>
+        void BlastGlassCases(int row, int col)
+        {
+            List<Point> group = FindGroup(row, col, v => v.StartsWith("Move_Cat"));
+            if (group.Count < 2)
+                return;
+            BeginMove();
+            foreach (Point p in group)
+                new Block(p.X, p.Y).DeleteBlockFromList(p.X, p.Y);
             canSetMoveindexMatrix = true;
         }
 
@@ -379,11 +404,12 @@ namespace Toy_Blast
         #region Falling_And_Refilling
 
         /// <summary>
-        /// Starts the falling once the blasts of a move have finished.
+        /// Starts the falling once the blasts of a move have finished, and not while the shuffle
+        /// has the cubes on their way (a rotor or stacker can finish then).
         /// </summary>
         void MovementOfGems(GameTime gameTime)
         {
-            if (canSetMoveindexMatrix && !IsBlastRunning())
+            if (canSetMoveindexMatrix && !IsBlastRunning() && !noMoreMatch)
             {
                 canSetMoveindexMatrix = false;
                 ReArrangeMatrix(gameTime);
@@ -406,6 +432,8 @@ namespace Toy_Blast
             if (_list_of_new_created_blocks.Count > 0)
                 return;
             CollectToysAtBorder();
+            if (teddy_animations.Count > 0 || StartTeddies())
+                return;
             for (int j = 0; j < cols; j++)
             {
                 bool[] reserved = new bool[rows];
@@ -425,7 +453,7 @@ namespace Toy_Blast
                         break;
                     }
                     if (blocked)
-                        break;
+                        continue;
                     if (k >= 0)
                     {
                         _list_of_new_created_blocks.Add(new NewBlock(k, j, r - k, true));
@@ -458,7 +486,7 @@ namespace Toy_Blast
                 if (value.StartsWith("Move_Toy") || value == "Move_Ginger")
                 {
                     int index;
-                    if (ResourcesToCollect(value == "Move_Ginger" ? "Ginger" : value, out index))
+                    if (ResourcesToCollect(value, out index))
                         _listOfCollect.Add(new Collect(p.X, p.Y, index, 0, false, false));
                     AudioManager.PlaySound("pet_collect");
                     _supernova_particle_effects.Add(new SuperNova_Particle_Effect(value, p.X, p.Y, false));
@@ -468,6 +496,26 @@ namespace Toy_Blast
                     counter_for_generate_toys = max_counter_for_toys;
                 }
             }
+        }
+
+        /// <summary>
+        /// A teddy right above a teddy box goes into it: both leave the board, and the box is
+        /// collected when the animation ends and lets the pieces fall again.
+        /// </summary>
+        bool StartTeddies()
+        {
+            for (int i = 0; i + 1 < rows; i++)
+            {
+                for (int j = 0; j < cols; j++)
+                {
+                    if (_matrix[i, j] == "Move_Teddy" && _matrix[i + 1, j] == "Move_Teddy_Box")
+                    {
+                        _matrix[i, j] = _matrix[i + 1, j] = "Blank";
+                        teddy_animations.Add(new Teddy_Animation(i, j));
+                    }
+                }
+            }
+            return teddy_animations.Count > 0;
         }
 
         void ReArrangeMentDone_Settle()

@@ -97,20 +97,17 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             if (Matrix_value == "Fixed_Carton_Four")
             {
                 _list_of_target[0]._image.setPosition(Fixed_position + Vector2(-12, -10));
-                _list_of_target[3]._image.setPosition(Fixed_position + Vector2(12, 8));
                 _list_of_target[2]._image.setPosition(Fixed_position + Vector2(-12, 8));
                 _list_of_target[1]._image.setPosition(Fixed_position + Vector2(12, 0));
             }
             else if (Matrix_value == "Fixed_Carton_Two")
             {
                 _list_of_target[0]._image.setPosition(Fixed_position + Vector2(-12, 0));
-                _list_of_target[3]._image.setPosition(Fixed_position + Vector2(12, 18));
                 _list_of_target[2]._image.setPosition(Fixed_position + Vector2(-12, 8));
                 _list_of_target[1]._image.setPosition(Fixed_position + Vector2(12, 0));
             }
             else if (Matrix_value == "Fixed_Carton_Three")
             {
-                _list_of_target[3]._image.setPosition(Fixed_position + Vector2(12, 8));
                 _list_of_target[2]._image.setPosition(Fixed_position + Vector2(-12, 8));
                 _list_of_target[0]._image.setPosition(Fixed_position + Vector2(-12, 0));
                 _list_of_target[1]._image.setPosition(Fixed_position + Vector2(12, 0));
@@ -120,7 +117,6 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                 _list_of_target[0]._image.setPosition(Fixed_position + Vector2(-12, 0));
                 _list_of_target[1]._image.setPosition(Fixed_position + Vector2(12, 0));
                 _list_of_target[2]._image.setPosition(Fixed_position + Vector2(-12, 18));
-                _list_of_target[3]._image.setPosition(Fixed_position + Vector2(12, 18));
             }
         }
 
