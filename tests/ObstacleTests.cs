@@ -150,6 +150,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ACellUnderAFixedPieceStaysEmptyAndABoardLeftWithoutAMatchIsShuffled()
+        {
+            Start(16, 27);
+            for (int i = 0; i < GamePlay.rows; i++)
+                for (int j = 0; j < GamePlay.cols; j++)
+                    if (Plain(i, j))
+                        M[i, j] = "Move_Block" + ((i + 2 * j) % 4 + 1);
+            M[4, 2] = M[5, 2] = "Move_Block5";
+            Tap((4, 2));
+            Assert.Equal(new[] { "Blank", "Blank" }, new[] { M[4, 2], M[5, 2] });
+            Assert.True(GamePlay.Instance.is_Match_Available());
+        }
+
+        [Fact]
         public void BombCubesCountDownEachMoveAreClearedInAMatchAndLoseTheLevelAtZero()
         {
             Start(17, 28);
@@ -208,14 +222,16 @@ namespace Tests
         }
 
         [Fact]
-        public void TappedGlassCasesCrackAndCrackedOnesAreCollected()
+        public void TappedGlassCasesJoinIntoACrackedOneAndCrackedOnesIntoAButterfly()
         {
             Start(22, 35);
             Tap((1, 3));
-            Assert.Equal(new[] { "Move_Cat_Open", "Move_Cat_Open" }, new[] { M[0, 3], M[1, 3] });
+            Assert.Equal("Move_Cat_Open", M[1, 3]);
+            Assert.DoesNotContain("Move_Cat", M[0, 3]);
             Assert.Equal(19, GamePlay.moves);
+            M[2, 3] = "Move_Cat_Open";
             Tap((1, 3));
-            Assert.Equal(2, Goal("Move_Cat"));
+            Assert.Equal(1, Goal("Move_Cat"));
         }
 
         [Fact]

@@ -202,13 +202,7 @@ namespace Toy_Blast
             ReactAround(group, colour);
             if (special != "")
             {
-                List<Block> blocks = new List<Block>();
-                blocks.Add(new Block(row, col));
-                foreach (Point p in group)
-                {
-                    if (p.X != row || p.Y != col)
-                        blocks.Add(new Block(p.X, p.Y));
-                }
+                List<Block> blocks = BlocksTowards(group, row, col);
                 for (int i = 0; i < blocks.Count; i++)
                     ClearBubble(blocks[i].Row, blocks[i].Col);
                 AudioManager.PlaySound("create_special");
@@ -225,17 +219,35 @@ namespace Toy_Blast
         }
 
         /// <summary>
-        /// A tap on glass cases: two or more touching ones each crack, or are collected when
-        /// already cracked.
+        /// The cells of a group, the tapped one first, for the pieces that fly into the tapped cell.
+        /// </summary>
+        List<Block> BlocksTowards(List<Point> group, int row, int col)
+        {
+            List<Block> blocks = new List<Block>();
+            blocks.Add(new Block(row, col));
+            foreach (Point p in group)
+            {
+                if (p.X != row || p.Y != col)
+                    blocks.Add(new Block(p.X, p.Y));
+            }
+            return blocks;
+        }
+
+        /// <summary>
+        /// A tap on glass cases: two or more touching closed ones join into one cracked case on the
+        /// tapped cell, and two or more touching cracked ones into a butterfly that is collected.
         /// </summary>
         void BlastGlassCases(int row, int col)
         {
-            List<Point> group = FindGroup(row, col, v => v.StartsWith("Move_Cat"));
+            string value = _matrix[row, col];
+            List<Point> group = FindGroup(row, col, v => v == value);
             if (group.Count < 2)
+            {
+                AudioManager.PlaySound("wrong_piece");
                 return;
+            }
             BeginMove();
-            foreach (Point p in group)
-                new Block(p.X, p.Y).DeleteBlockFromList(p.X, p.Y);
+            _listOfSpecialCreate.Add(new SpecialGemCreation(BlocksTowards(group, row, col), row, col, value == "Move_Cat_Close" ? "Move_Cat_Open" : "Move_Cat"));
             canSetMoveindexMatrix = true;
         }
 
@@ -529,6 +541,7 @@ namespace Toy_Blast
             else if (end_of_move_step == 0 && !noMoreMatch && !isRearrangementDone && !movesBonus)
             {
                 canDetectTouch = true;
+                is_Match_Available();
             }
         }
 

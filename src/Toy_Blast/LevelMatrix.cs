@@ -72,11 +72,11 @@ namespace Toy_Blast
                     break;
                 // Levels that bring in the obstacles and goal items (ids 10 to 29).
                 case 10: // acorns, one more comes with the refill
-                    Obstacles(20, 13, 1, 2, 3, 4, 7);
+                    Obstacles(30, 13, 1, 2, 3, 4, 7);
                     AddTarget(7, 4);
                     break;
                 case 11: // bubbles on cubes and on empty cells
-                    Obstacles(20, 16);
+                    Obstacles(30, 16);
                     AddTarget(10, 4);
                     break;
                 case 12: // bricks of one to five layers
@@ -84,7 +84,7 @@ namespace Toy_Blast
                     AddTarget(9, 6);
                     break;
                 case 13: // caged cubes, caged rockets, bomb and disco ball
-                    Obstacles(40, 22);
+                    Obstacles(50, 22);
                     AddTarget(50, 8);
                     break;
                 case 14: // web
@@ -108,7 +108,7 @@ namespace Toy_Blast
                     AddTarget(3, 15);
                     break;
                 case 18: // pig banks and a thief pig
-                    Obstacles(30, 29);
+                    Obstacles(40, 29);
                     AddTarget(57, 3);
                     break;
                 case 19: // magic hats, two more come with the refill
@@ -130,7 +130,7 @@ namespace Toy_Blast
                     break;
                 case 22: // glass cases
                     Obstacles(20, 35);
-                    AddTarget(68, 4);
+                    AddTarget(68, 2);
                     break;
                 case 23: // pumpkins and ufos
                     Obstacles(30, 42);
@@ -138,7 +138,7 @@ namespace Toy_Blast
                     AddTarget(97, 2);
                     break;
                 case 24: // metal and soap; a blown soap lets one more come with the refill
-                    Obstacles(30, 45);
+                    Obstacles(40, 45);
                     game._random_indexes.Add("Move_Soap");
                     game._max_element_in_board["Move_Soap"] = 0;
                     AddTarget(219, 3);
@@ -150,12 +150,12 @@ namespace Toy_Blast
                     AddTarget(50, 1);
                     break;
                 case 26: // fly locks and shell jars
-                    Obstacles(30, 53);
+                    Obstacles(40, 53);
                     AddTarget(90, 2);
                     AddTarget(137, 2);
                     break;
                 case 27: // toys, a caged toy and ginger to bring to the ground
-                    Obstacles(30, 10);
+                    Obstacles(40, 10);
                     AddTarget(8, 2);
                     AddTarget(18, 1);
                     AddTarget(127, 1);
@@ -171,7 +171,7 @@ namespace Toy_Blast
 
                 // Levels that bring in the fixed items (ids 30 to 49).
                 case 30: // rotor with four leaves
-                    Obstacles(20, 30);
+                    Obstacles(30, 30);
                     GamePlay.rotor_leaf = 4;
                     AddTarget(69, 1);
                     break;
@@ -189,7 +189,7 @@ namespace Toy_Blast
                     AddTarget(169, 8);
                     break;
                 case 34: // board of ten pins of colour 1
-                    Obstacles(40, 44);
+                    Obstacles(50, 44);
                     AddTarget(269, 10);
                     break;
                 case 35: // cookie jar
@@ -205,7 +205,7 @@ namespace Toy_Blast
                     AddTarget(7, 4);
                     break;
                 case 38: // washer
-                    Obstacles(25, 43);
+                    Obstacles(35, 43);
                     AddTarget(10, 3);
                     break;
                 case 39: // egg maker and one egg
