@@ -69,16 +69,17 @@ namespace Tests
                 .Where(p => p.Item1 >= 0 && p.Item1 < GamePlay.rows && p.Item2 >= 0 && p.Item2 < GamePlay.cols);
 
         /// <summary>
-        /// A cube next to the cell and a cube next to that one: a pair that touches the cell and no
-        /// other piece like it.
+        /// A cube next to a piece of the value and a cube next to that one: a pair that touches
+        /// that piece and no other piece like it.
         /// </summary>
-        static ((int, int), (int, int)) PairNextTo((int, int) cell)
+        static ((int, int), (int, int)) PairNextTo(string value)
         {
-            foreach (var a in Around(cell).Where(p => IsCube(p.Item1, p.Item2)))
-                foreach (var b in Around(a).Where(p => IsCube(p.Item1, p.Item2)))
-                    if (Around(a).Concat(Around(b)).All(p => p == cell || M[p.Item1, p.Item2] != M[cell.Item1, cell.Item2]))
-                        return (a, b);
-            throw new InvalidOperationException("no pair next to " + cell);
+            foreach (var cell in Cells(value))
+                foreach (var a in Around(cell).Where(p => IsCube(p.Item1, p.Item2)))
+                    foreach (var b in Around(a).Where(p => IsCube(p.Item1, p.Item2)))
+                        if (Around(a).Concat(Around(b)).All(p => p == cell || M[p.Item1, p.Item2] != value))
+                            return (a, b);
+            throw new InvalidOperationException("no pair next to a single " + value);
         }
 
         [Fact]
@@ -182,7 +183,7 @@ namespace Tests
             Assert.Equal(acorns, Cells("Move_Beach").Count());
             Blast(3, (7, 2), (6, 2));
             Assert.InRange(Cells("Move_Beach").Count(), acorns + 1, acorns + 3);
-            var pair = PairNextTo(Cells("Move_Beach").First());
+            var pair = PairNextTo("Move_Beach");
             Blast(4, pair.Item1, pair.Item2);
             Assert.Equal(3, Goal("Move_Beach"));
         }
@@ -210,9 +211,9 @@ namespace Tests
             for (int colour = 1; colour <= 3; colour++)
                 Blast(colour, (7, 2), (6, 2));
             Assert.InRange(Cells("Move_Easter_Egg").Count(), eggs + 1, eggs + 3);
-            var pair = PairNextTo(Cells("Move_Easter_Egg").First());
+            var pair = PairNextTo("Move_Easter_Egg");
             Blast(4, pair.Item1, pair.Item2);
-            pair = PairNextTo(Cells("Move_Chocolate_Egg").First());
+            pair = PairNextTo("Move_Chocolate_Egg");
             Blast(4, pair.Item1, pair.Item2);
             Assert.Equal(3, Goal("Chicken"));
         }

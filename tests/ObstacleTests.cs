@@ -179,6 +179,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AMoveThatMeetsTheGoalsWinsThoughABombCubeReachesZeroWithIt()
+        {
+            Start(17, 28);
+            foreach (Target target in GamePlay.Instance._list_of_target)
+                target.Target_count = target.Level_display_count = target.Index == "Move_Block1" ? 2 : 0;
+            GamePlay.moves = 1;
+            GamePlay.Instance._bombMovesMatrix[4, 1] = 1;
+            Blast(1, (0, 0), (0, 1));
+            Assert.True(game.StepUntil(() => ScreenManager.updateableGameScreen == GameSummary.Instance));
+            Assert.True(GameSummary.isLevelComplete);
+        }
+
+        [Fact]
         public void ARocketCollectsAPigBankAndOpensAThiefPigIntoOne()
         {
             Start(18, 29);

@@ -713,6 +713,9 @@ namespace Toy_Blast
         /// </summary>
         bool CountDownBombs()
         {
+            // A move that meets every goal wins the level, so no bomb counts down after it.
+            if (_list_of_target.TrueForAll(t => t.Target_count <= 0))
+                return false;
             for (int i = 0; i < rows; i++)
             {
                 for (int j = 0; j < cols; j++)
