@@ -586,15 +586,8 @@ namespace Toy_Blast
                 end_of_move_step = 0;
                 if (CountDownBombs())
                     return;
-                for (int i = 0; i < rows; i++)
-                    for (int j = 0; j < cols; j++)
-                        if (_matrix[i, j] == "Blank")
-                        {
-                            canSetMoveindexMatrix = true;
-                            return;
-                        }
-                canDetectTouch = true;
-                is_Match_Available();
+                // The cells that the work emptied are refilled, and then the board is handed back.
+                canSetMoveindexMatrix = true;
             }
         }
 
