@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Toy_Blast;
 using Xunit;
+using static Tests.PlayHelpers;
 
 namespace Tests
 {
@@ -21,15 +22,6 @@ namespace Tests
         }
 
         void Start(int id) => game.StartLevel(Array.IndexOf(GamePlay.Instance.valid_levels, id) + 1);
-
-        static int Goal(string index) => GamePlay.Instance._list_of_target.First(t => t.Index == index).Level_display_count;
-
-        static string[,] M => GamePlay._matrix;
-
-        static bool IsCube(int i, int j) => M[i, j].StartsWith("Move_Block") && M[i, j].Length == "Move_Block1".Length;
-
-        static IEnumerable<(int, int)> Cells(string value) =>
-            from i in Enumerable.Range(0, GamePlay.rows) from j in Enumerable.Range(0, GamePlay.cols) where M[i, j] == value select (i, j);
 
         /// <summary>
         /// Every plain cube takes colour 5 or 6 in a checkerboard, so that only the two cells

@@ -4,6 +4,7 @@ using System.Linq;
 using Shared;
 using Toy_Blast;
 using Xunit;
+using static Tests.PlayHelpers;
 
 namespace Tests
 {
@@ -21,8 +22,6 @@ namespace Tests
             game = fixture;
         }
 
-        static string[,] M => GamePlay._matrix;
-
         /// <summary>
         /// Starts the level of the id, which shows the overlay that introduces its piece.
         /// </summary>
@@ -32,13 +31,6 @@ namespace Tests
             Assert.Equal(help, GamePlay.Instance.helpTextNumber);
             Assert.True(GamePlay.Instance.canDetectTouch);
         }
-
-        static int Goal(string index) => GamePlay.Instance._list_of_target.First(t => t.Index == index).Level_display_count;
-
-        static List<(int, int)> Cells(string value) =>
-            (from i in Enumerable.Range(0, GamePlay.rows) from j in Enumerable.Range(0, GamePlay.cols) where M[i, j] == value select (i, j)).ToList();
-
-        static bool Plain(int r, int c) => M[r, c].StartsWith("Move_Block") && M[r, c].Length == "Move_Block1".Length;
 
         void Tap((int r, int c) cell)
         {
@@ -56,16 +48,16 @@ namespace Tests
             int rows = GamePlay.rows;
             for (int i = 0; i < rows; i++)
                 for (int j = 0; j < GamePlay.cols; j++)
-                    if (Plain(i, j))
+                    if (IsCube(i, j))
                         M[i, j] = "Move_Block" + ((i + 2 * j) % 4 + 1);
             foreach (var (r, c) in cells)
-                if (Plain(r, c))
+                if (IsCube(r, c))
                     M[r, c] = "Move_Block" + colour;
             foreach (var (r, c) in cells)
                 foreach (var (i, j) in new[] { (r - 1, c), (r + 1, c), (r, c - 1), (r, c + 1) })
                     if (i >= 0 && j >= 0 && i < rows && j < GamePlay.cols && !cells.Contains((i, j)) && M[i, j] == "Move_Block" + colour)
                         M[i, j] = "Move_Block5";
-            int spare = Enumerable.Range(0, GamePlay.cols).Where(j => Plain(rows - 1, j) && Plain(rows - 2, j))
+            int spare = Enumerable.Range(0, GamePlay.cols).Where(j => IsCube(rows - 1, j) && IsCube(rows - 2, j))
                 .OrderByDescending(j => cells.Min(c => Math.Abs(c.c - j))).First();
             M[rows - 1, spare] = M[rows - 2, spare] = "Move_Block6";
             Tap(cells[0]);
@@ -89,7 +81,7 @@ namespace Tests
             Tap((2, 2));
             Assert.False(GamePlay.Instance._Bubble_matrix[2, 3]);
             Assert.Equal(3, Goal("Bubble"));
-            Assert.True(GamePlay.Instance._Bubble_matrix[5, 3] && Plain(5, 3));
+            Assert.True(GamePlay.Instance._Bubble_matrix[5, 3] && IsCube(5, 3));
         }
 
         [Fact]
@@ -155,7 +147,7 @@ namespace Tests
             Start(16, 27);
             for (int i = 0; i < GamePlay.rows; i++)
                 for (int j = 0; j < GamePlay.cols; j++)
-                    if (Plain(i, j))
+                    if (IsCube(i, j))
                         M[i, j] = "Move_Block" + ((i + 2 * j) % 4 + 1);
             M[4, 2] = M[5, 2] = "Move_Block5";
             Tap((4, 2));

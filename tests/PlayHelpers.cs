@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Shared;
 using Toy_Blast;
 
@@ -34,6 +36,21 @@ namespace Tests
                     GamePlay.Instance._Bubble_matrix[i, j] = false;
                 }
         }
+
+        public static string[,] M => GamePlay._matrix;
+
+        /// <summary>
+        /// What is left of the level's goal of the index, as shown.
+        /// </summary>
+        public static int Goal(string index) => GamePlay.Instance._list_of_target.First(t => t.Index == index).Level_display_count;
+
+        public static List<(int, int)> Cells(string value) =>
+            (from i in Enumerable.Range(0, GamePlay.rows) from j in Enumerable.Range(0, GamePlay.cols) where M[i, j] == value select (i, j)).ToList();
+
+        /// <summary>
+        /// A plain cube of one colour, with no bubble name or other piece on it.
+        /// </summary>
+        public static bool IsCube(int i, int j) => M[i, j].StartsWith("Move_Block") && M[i, j].Length == "Move_Block1".Length;
 
         public static void Settle(this GameFixture game)
         {
