@@ -1,8 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using Android.Views;
 using DBHelper;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -21,8 +21,8 @@ namespace Tests
 
     /// <summary>
     /// One running game for all tests, started as Activity1.OnCreate starts it (save file, then
-    /// Start), stepped frame by frame instead of by Game.Run, and tapped through the touch panel's
-    /// gesture queue in window pixels.
+    /// Start), stepped frame by frame instead of by Game.Run, and tapped through the touch panel in
+    /// window pixels.
     /// </summary>
     public sealed class GameFixture : IDisposable
     {
@@ -96,24 +96,18 @@ namespace Tests
         }
 
         /// <summary>
-        /// A tap at a point of the 480x800 virtual screen, read by the top screen on the next frame.
+        /// A tap at a point of the 480x800 virtual screen: a finger pressed on one frame and lifted on
+        /// the next, handed to the touch panel as the host hands the player's touches; the top
+        /// screen reads the tap that the touch panel makes of them on the frame after.
         /// </summary>
         public void Tap(float x, float y)
         {
             Vector2 origin = Manager._camera.WindowToVirtual(Vector2.Zero, Vector2.Zero);
             Vector2 unit = Manager._camera.WindowToVirtual(Vector2.One, Vector2.Zero) - origin;
             Vector2 window = (new Vector2(x, y) - origin) / unit;
-            Type state = typeof(TouchPanel).Assembly.GetType("Microsoft.Xna.Framework.Input.Touch.TouchPanelState");
-            const BindingFlags any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            object touch = null;
-            for (Type type = Game.Window.GetType(); touch == null && type != null; type = type.BaseType)
-            {
-                touch = type.GetProperty("TouchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window)
-                    ?? type.GetField("TouchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window)
-                    ?? type.GetField("_touchPanelState", any | BindingFlags.DeclaredOnly)?.GetValue(Game.Window);
-            }
-            var queue = (Queue<GestureSample>)(state.GetField("GestureList", any)?.GetValue(touch) ?? state.GetProperty("GestureList", any).GetValue(touch));
-            queue.Enqueue(new GestureSample(GestureType.Tap, total, window, Vector2.Zero, Vector2.Zero, Vector2.Zero));
+            TouchInput.Touch(TouchLocationState.Pressed, window);
+            Step();
+            TouchInput.Touch(TouchLocationState.Released, window);
             Step();
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for Android.App: Activity, Application, AlertDialog, the activity Result codes and
 // the [Activity]/[Application] manifest attributes.
 // - Activity: RunOnUiThread runs the action at once on the calling thread; SetContentView
-//   (null allowed) and AddContentView keep the views and draw nothing; Window.DecorView keeps
+//   (null allowed) and AddContentView keep the views and draw nothing; SetContentView also starts
+//   the touches that the content view would hand to the game (TouchInput.cs); Window.DecorView keeps
 //   its flags. The lifecycle methods are called by the stand-in host (Host.cs) through the
 //   internal Perform* methods, as Android's own Activity.performCreate etc. do.
 // - AlertDialog.Builder.Show writes the title and message to the console and presses no button.
@@ -29,6 +30,7 @@ namespace Android.App
         public void SetContentView(View view)
         {
             contentView = view;
+            TouchInput.Attach();
         }
 
         public void AddContentView(View view, ViewGroup.LayoutParams @params)
