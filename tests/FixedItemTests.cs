@@ -228,6 +228,31 @@ namespace Tests
         }
 
         [Fact]
+        public void AMachineWithTooFewCellsToAimAtShootsWhatFitsAndHandsTheBoardBack()
+        {
+            foreach (var (id, made) in new[] { (37, "Move_Beach"), (38, ""), (39, "Move_Easter_Egg"), (40, "Move_Toy_Five") })
+            {
+                Start(id);
+                Blast(1, (7, 2), (6, 2));
+                Blast(2, (7, 2), (6, 2));
+                int before = Cells(made).Count();
+                Pair(3, (7, 2), (6, 2));
+                game.TapCell(7, 2);
+                game.StepUntil(() => !GamePlay.Instance.canDetectTouch);
+                // A bubble on every cube and empty cell leaves no plain cube; the washer keeps two cells.
+                var free = Cells("Move_Block5").Take(id == 38 ? 2 : 0).ToList();
+                for (int i = 0; i < GamePlay.rows; i++)
+                    for (int j = 0; j < GamePlay.cols; j++)
+                        GamePlay.Instance._Bubble_matrix[i, j] = (M[i, j][0] == 'M' || M[i, j] == "Blank") && !free.Contains((i, j));
+                Settle();
+                Assert.Equal(before, Cells(made).Count());
+                Assert.All(free, c => Assert.True(GamePlay.Instance._Bubble_matrix[c.Item1, c.Item2]));
+                Assert.Empty(GamePlay.Instance._listOfMatrixUpdation);
+                Assert.True(GamePlay.Instance.canDetectTouch);
+            }
+        }
+
+        [Fact]
         public void ACoinIsFreedOnTheFourthMatch()
         {
             Start(41);

@@ -54,6 +54,15 @@ namespace Tests
             Assert.Equal(0, LevelPage.Instance._power_count[1]);
             Assert.Contains("Move_Bomb_Blast", GamePlay._matrix.Cast<string>());
             Assert.Equal("0", new DBHelper.DatabaseHelperClass().ReadModeInformation()[2].Launch);
+
+            // With a bubble on every cell no plain cube is left, and the booster is not placed.
+            for (int i = 0; i < GamePlay.rows; i++)
+                for (int j = 0; j < GamePlay.cols; j++)
+                    GamePlay.Instance._Bubble_matrix[i, j] = true;
+            int bombs = GamePlay._matrix.Cast<string>().Count(v => v == "Move_Bomb_Blast");
+            GamePlay.Instance._generated_ball = 0;
+            GamePlay.Instance.Generate_Matrix_Values_On_Random_Block("Move_Bomb_Blast");
+            Assert.Equal(bombs, GamePlay._matrix.Cast<string>().Count(v => v == "Move_Bomb_Blast"));
         }
     }
 }

@@ -51,7 +51,7 @@ namespace Penguin_Rescue
 		public void UpdatePosition(GameTime gameTime)
 		{
 			// Converts the elapsed milliseconds to seconds, so 16 ms advances 0.016 s.
-			state.Update(((float)gameTime.ElapsedGameTime.Milliseconds / 1000f));
+			state.Update(((float)gameTime.ElapsedGameTime.TotalMilliseconds / 1000f));
 		}
 
 		public void Draw(GameTime gameTime, SpriteBatch spriteBatch, ScreenManager _screen, Vector2 _position)

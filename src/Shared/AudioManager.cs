@@ -140,8 +140,8 @@ namespace Shared
             LoadSound("wrong_piece", "wrong_piece", contentManager);
 
             LoadSound("colored_brick", "colored_brick1", contentManager);
-            LoadSound("colored_brick", "colored_brick1", contentManager);
-            LoadSound("colored_brick", "colored_brick1", contentManager);
+            LoadSound("colored_brick", "colored_brick2", contentManager);
+            LoadSound("colored_brick", "colored_brick3", contentManager);
 
             LoadSound("great", "achieve0", contentManager);
             LoadSound("perfect", "achieve1", contentManager);

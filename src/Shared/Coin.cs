@@ -40,7 +40,7 @@ namespace Shared
                 show_coin_box = false;
             }
             
-            coinCount =MainPage.TotalCoins-number_of_coins;
+            coinCount =MainPage.TotalCoins-number_of_coins/coin_offset*coin_offset;
             
             if(show_coin_box)
                 final = Vector2(47,44);

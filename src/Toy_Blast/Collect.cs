@@ -103,13 +103,14 @@ namespace Toy_Blast
 			{
 
 				_scale = new Vector2(0, 0);
+				_default_scale = 0;
 
 			}
 
 
 			tweenObject = new TweenTexture2D(LevelPage.Instance._textures[texture_index], current, _scale, 0, Color.White, image_name);
 
-			tweenObject._final_scale = 0;
+			tweenObject._final_scale = _default_scale;
 
 			canMove = true;
 
@@ -437,6 +438,7 @@ namespace Toy_Blast
                 {
 
 					_smoke_positions.RemoveAt(i);
+					i--;
 
 				}
 

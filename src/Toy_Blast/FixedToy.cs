@@ -22,8 +22,7 @@ namespace Toy_Blast
                 {
                     if (ResourcesToCollect("Cage", out position))
                         GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, position, 0, false));
-                    else
-                        GamePlay.Instance._xml_animations.Add(new Xml_Animation(_row, _col, "iron_cage_explode_animation_", true));
+                    GamePlay.Instance._xml_animations.Add(new Xml_Animation(_row, _col, "iron_cage_explode_animation_", true));
 
                     GamePlay.Instance.ice.PlaySound();
                     GamePlay._matrix[_row, _col] = matrix_index.Replace("Fixed", "Move");

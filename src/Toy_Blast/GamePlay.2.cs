@@ -215,12 +215,12 @@ namespace Toy_Blast
         #region Generate Matrix values on random values .......!
 
         /// <summary>
-        /// places the given matrix value on a random simple block of the grid
+        /// places the given matrix value on a random simple block of the grid; with none, nothing is placed
         /// </summary>
         /// 
         public void Generate_Matrix_Values_On_Random_Block(string matrix_value)
         {
-            if (_generated_ball < 1)
+            if (_generated_ball < 1 && Enumerable.Range(0, rows * cols).Any(k => CheckSimpleBlock(k / cols, k % cols)))
             {
                 int Rowsame = ran.Next(0, rows);
                 int Colsame = ran.Next(0, cols);

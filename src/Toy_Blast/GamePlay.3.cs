@@ -568,7 +568,7 @@ namespace Toy_Blast
                 {
                     for (int i = 0; i < _list_of_swap_elements.Count; i++)
                     {
-                        if (_list_of_swap_elements[i]._image.getPosition() == _list_of_swap_elements[i]._image.getScale())
+                        if (_list_of_swap_elements[i]._image.getPosition() == Vector2(leftGap + _list_of_swap_elements[i].col * imageWidth + imageWidth / 2, upperGap + _list_of_swap_elements[i].row * imageHeight + imageHeight / 2))
                         {
                             int _row = (int)((_list_of_swap_elements[i]._image.getPosition().Y - upperGap) / imageHeight);
                             int _col = (int)((_list_of_swap_elements[i]._image.getPosition().X - leftGap) / imageWidth);

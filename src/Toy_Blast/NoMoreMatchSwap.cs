@@ -6,8 +6,8 @@ using TweenEngine;
 namespace Toy_Blast
 {
     /// <summary>
-    /// A cube that the no-match shuffle moves to a new cell. Its image keeps the cell's centre in
-    /// its scale, so GamePlay sees it has arrived when its position equals its scale.
+    /// A cube that the no-match shuffle moves to a new cell; GamePlay sees it has arrived when its
+    /// image reaches the cell's centre.
     /// </summary>
     class NoMoreMatchSwap
     {
@@ -22,7 +22,7 @@ namespace Toy_Blast
             col = _col;
             bomb_count = _bomb_count;
             Vector2 final = new Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
-            _image = new TweenTexture2D(GamePlay.Instance._assets[13], from, final, 0, Color.White, matrix_value);
+            _image = new TweenTexture2D(GamePlay.Instance._assets[13], from, Vector2.One, 0, Color.White, matrix_value);
             Tween.to(_image, 1, 0.8f).target(final.X, final.Y).ease(TweenEquations.easeInOutBack).start(GamePlay.Instance.screenManager.tweenManager);
         }
     }

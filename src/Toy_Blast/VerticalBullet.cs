@@ -38,7 +38,7 @@ namespace Toy_Blast
             final = inFinal;
             rowIndex = row;
             colIndex = col;
-            this.speed = 25;
+            this.speed = speed;
             this.direction = direction;
             bulletNumber = bullet_number;
             scale = 0.45f;
@@ -169,6 +169,7 @@ namespace Toy_Blast
                 else
                 {
                     _smoke_positions.RemoveAt(len);
+                    len--;
                 }
             }
         }

@@ -424,6 +424,7 @@ namespace Toy_Blast
         {
             position = _position;
             scale = 1f;
+            ycenter = 1;
             if (is_animation_name)
             {
                 animation_name = matrix_value;

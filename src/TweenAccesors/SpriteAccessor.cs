@@ -113,6 +113,14 @@ namespace TweenAccesors
             return _color * transparency;
         }
 
+        /// <summary>
+        /// Returns the stored tint, not scaled by transparency.
+        /// </summary>
+        public Color getTint()
+        {
+            return _color;
+        }
+
         public void setPosition(float x, float y)
         {
             position.X = x;
@@ -200,9 +208,9 @@ namespace TweenAccesors
                     return 1;
                 case TINT:
                     // Tint channels are exchanged as 0–255 values; alpha is not tweened.
-                    returnValues[0] = sprite.getColor().R;
-                    returnValues[1] = sprite.getColor().G;
-                    returnValues[2] = sprite.getColor().B;
+                    returnValues[0] = sprite.getTint().R;
+                    returnValues[1] = sprite.getTint().G;
+                    returnValues[2] = sprite.getTint().B;
                     return 3;
                 default:
                     return -1;
@@ -237,13 +245,13 @@ namespace TweenAccesors
                     sprite.setTransparency(newValues[0]);
                     break;
                 case TINT:
-                    // Starts from the current colour so the alpha channel carries over unchanged
+                    // Starts from the stored tint so the alpha channel carries over unchanged
                     // while R, G and B take the truncated new values.
-                    Microsoft.Xna.Framework.Color newColor = sprite.getColor();
+                    Microsoft.Xna.Framework.Color newColor = sprite.getTint();
                     newColor.R = (byte)(newValues[0]);
                     newColor.G = (byte)(newValues[1]);
                     newColor.B = (byte)(newValues[2]);
-                    newColor.A = sprite.getColor().A;
+                    newColor.A = sprite.getTint().A;
                     sprite.setColor(newColor);
                     break;
             }

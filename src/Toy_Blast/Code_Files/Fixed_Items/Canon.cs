@@ -149,6 +149,9 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             Image.SetImagename("Cannon_1");
             _generated_ball = 0;
             Generate_Nuts();
+            // With no cell to aim at, the machine has no work this move and stays charged.
+            if (_list_of_target.Count == 0)
+                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
             for (int i = 0; i < _list_of_target.Count; i++)
             {
                Tween.to(_list_of_target[i]._position, AllTween.Pos_XY, 1).ease(TweenEquations.easeNone).target((GamePlay.leftGap + _list_of_target[i].col * GamePlay.imageWidth + GamePlay.imageWidth / 2), GamePlay.upperGap + _list_of_target[i].row * GamePlay.imageHeight + GamePlay.imageHeight / 2).start(GamePlay.Instance.screenManager.tweenManager); 
@@ -160,7 +163,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public void Generate_Nuts()
         {
-            if (_generated_ball < 3)
+            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols) || GamePlay._matrix[k / GamePlay.cols, k % GamePlay.cols].Contains("Cry")))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -133,7 +134,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                 {
                     if (_list_of_target[i]._image.getPosition() == Vector2(GamePlay.leftGap + _list_of_target[i].col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _list_of_target[i].row * GamePlay.imageHeight + GamePlay.imageHeight / 2))
                     {
-                        GamePlay.Instance.screenManager.tweenManager.killTarget(_list_of_target[i]);
+                        GamePlay.Instance.screenManager.tweenManager.killTarget(_list_of_target[i]._image);
                         GamePlay._matrix[_list_of_target[i].row, _list_of_target[i].col] = "Move_Easter_Egg";
                         _generated_ball++;
                     }
@@ -168,20 +169,27 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             is_egg_generated = true;
             _generated_ball = 0;
             Generate_Eggs();
+            // With no cell to aim at, the carton has no work this move and keeps its eggs.
+            if (_generated_ball == 0)
+            {
+                is_egg_generated = false;
+                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                return;
+            }
             _generated_ball = 0;
             for (int i = 0; i < _list_of_target.Count; i++)
             {
               Timeline.createSequence().beginParallel().push(Tween.to(_list_of_target[i]._image, ImageTween.ScaleXY, 1).ease(TweenEquations.easeNone).target(0.8f, 0.8f)).beginSequence()
                     .push(Tween.to(_list_of_target[i]._image, ImageTween.Pos_XY, 0.25f).ease(TweenEquations.easeNone).target(_list_of_target[i]._image.getPosition().X, _list_of_target[i]._image.getPosition().Y - 50f))
                     .push(Tween.to(_list_of_target[i]._image, ImageTween.Pos_XY, 0.75f).ease(TweenEquations.easeNone).target((GamePlay.leftGap + _list_of_target[i].col * GamePlay.imageWidth + GamePlay.imageWidth / 2), GamePlay.upperGap + _list_of_target[i].row * GamePlay.imageHeight + GamePlay.imageHeight / 2))
-                    .start(GamePlay.Instance.screenManager.tweenManager);
+                    .end().end().start(GamePlay.Instance.screenManager.tweenManager);
             }
 
         }
 
         public void Generate_Eggs()
         {
-            if (_generated_ball < 3)
+            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols)))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);

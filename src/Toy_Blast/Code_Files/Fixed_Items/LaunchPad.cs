@@ -140,6 +140,12 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         {
             GamePlay.Instance.canDetectTouch = false;
             this.Generate_Rocket_Toy();
+            // With no cell to land on, the pad has no work this move and stays charged.
+            if (_final_row < 0)
+            {
+                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                return;
+            }
             Tween.to(Image, (int)GameTweenTypes.TWEEN_IMAGE_TARGET, 2).
                 ease(TweenEquations.easeOutCubic).target(_final_col * GamePlay.imageWidth + GamePlay.leftGap + GamePlay.imageWidth / 2, _final_row * GamePlay.imageHeight + GamePlay.upperGap + GamePlay.imageHeight / 2).
                waypoint(Image.getPosition().X, this.Image.getPosition().Y - 200).start(GamePlay.Instance.screenManager.tweenManager);
@@ -157,7 +163,8 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                 _final_row = i;
                 _final_col = j;
             }
-            else
+            else if (Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols) && k / GamePlay.cols < GamePlay.rows - 2 &&
+                !CheckForAlreadyExist(k / GamePlay.cols, k % GamePlay.cols) && !CheckForColumn(k % GamePlay.cols) && !CheckForCrabExist(k / GamePlay.cols, k % GamePlay.cols)))
                 Generate_Rocket_Toy();
         }
         #endregion

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Plugin.InAppBilling.Abstractions;
@@ -127,6 +128,9 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         {
             this._generated_ball = 0;
             this.Generate_Bubble();
+            // With no cell to aim at, the washer has no work this move and stays charged.
+            if (this._list_of_target.Count == 0)
+                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
             for (int i = 0; i < this._list_of_target.Count; i++)
             {
                 Tween.to(this._list_of_target[i]._position, (int)GameTweenTypes.TWEEN_OBJECT_POSITION, 1f).
@@ -148,14 +152,14 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         #region Bubble generation
         public void Generate_Bubble()
         {
-            if (_generated_ball < 3)
+            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => IsFree(k / GamePlay.cols, k % GamePlay.cols)))
             {
                 int _row = MainPage.ran.Next(0, GamePlay.rows);
                 int _col = MainPage.ran.Next(0, GamePlay.cols);
                 if (GamePlay._matrix[_row, _col][0].ToString() == "M" || GamePlay._matrix[_row, _col] == "Blank" ||
                     GamePlay._matrix[_row, _col] == "Fixed_Brick" || GamePlay._matrix[_row, _col]=="Fixed_Ice")
                 {
-                    if (!GamePlay.Instance._Bubble_matrix[_row, _col])
+                    if (IsFree(_row, _col))
                     {
                         _list_of_target.Add(new Bubble_Shoot() { row = _row, col = _col,
                             _position = new TweenAccesors.TweenObject() { Location = this.Fixed_position,
@@ -165,6 +169,17 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                 }
                 Generate_Bubble();
             }
+        }
+
+        /// <summary>
+        /// A cell can take a bubble when it holds a piece that moves, is empty, or holds a brick
+        /// or web, and has no bubble yet nor one on its way.
+        /// </summary>
+        private bool IsFree(int _row, int _col)
+        {
+            string value = GamePlay._matrix[_row, _col];
+            return (value[0] == 'M' || value == "Blank" || value == "Fixed_Brick" || value == "Fixed_Ice") &&
+                !GamePlay.Instance._Bubble_matrix[_row, _col] && !_list_of_target.Exists(t => t.row == _row && t.col == _col);
         }
         #endregion
 
