@@ -220,7 +220,7 @@ namespace Toy_Blast
         /// 
         public void Generate_Matrix_Values_On_Random_Block(string matrix_value)
         {
-            if (_generated_ball < 1 && Enumerable.Range(0, rows * cols).Any(k => CheckSimpleBlock(k / cols, k % cols)))
+            if (_generated_ball < 1 && AnyCell(CheckSimpleBlock))
             {
                 int Rowsame = ran.Next(0, rows);
                 int Colsame = ran.Next(0, cols);

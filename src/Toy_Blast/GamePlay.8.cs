@@ -366,6 +366,19 @@ namespace Toy_Blast
             return value != null && value.StartsWith("Move_Block") && value.Length == "Move_Block1".Length && !_Bubble_matrix[row, col] && _bombMovesMatrix[row, col] == -1;
         }
 
+        /// <summary>
+        /// True when some cell passes the check, so that a piece picking random cells until one
+        /// passes it can find one.
+        /// </summary>
+        internal static bool AnyCell(Func<int, int, bool> check)
+        {
+            for (int i = 0; i < rows; i++)
+                for (int j = 0; j < cols; j++)
+                    if (check(i, j))
+                        return true;
+            return false;
+        }
+
         bool AllTargetsMet()
         {
             for (int i = 0; i < _list_of_target.Count; i++)

@@ -163,7 +163,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public void Generate_Nuts()
         {
-            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols) || GamePlay._matrix[k / GamePlay.cols, k % GamePlay.cols].Contains("Cry")))
+            if (_generated_ball < 3 && GamePlay.AnyCell((r, c) => GamePlay.Instance.CheckSimpleBlock(r, c) || GamePlay._matrix[r, c].Contains("Cry")))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -189,7 +188,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public void Generate_Eggs()
         {
-            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols)))
+            if (_generated_ball < 3 && GamePlay.AnyCell(GamePlay.Instance.CheckSimpleBlock))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);

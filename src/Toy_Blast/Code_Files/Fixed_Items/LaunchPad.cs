@@ -158,14 +158,22 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         {
             int i = MainPage.ran.Next(0, GamePlay.rows);
             int j = MainPage.ran.Next(0, GamePlay.cols);
-            if (GamePlay.Instance.CheckSimpleBlock(i, j) && i < GamePlay.rows - 2 && !CheckForAlreadyExist(i, j) && !CheckForColumn(j) && !CheckForCrabExist(i, j))
+            if (CanLand(i, j))
             {
                 _final_row = i;
                 _final_col = j;
             }
-            else if (Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => GamePlay.Instance.CheckSimpleBlock(k / GamePlay.cols, k % GamePlay.cols) && k / GamePlay.cols < GamePlay.rows - 2 &&
-                !CheckForAlreadyExist(k / GamePlay.cols, k % GamePlay.cols) && !CheckForColumn(k % GamePlay.cols) && !CheckForCrabExist(k / GamePlay.cols, k % GamePlay.cols)))
+            else if (GamePlay.AnyCell(CanLand))
                 Generate_Rocket_Toy();
+        }
+
+        /// <summary>
+        /// A rocket toy lands on a plain cube above the two lowest rows, where no other toy is
+        /// headed, in no launch pad's column and in no crab's way.
+        /// </summary>
+        private bool CanLand(int i, int j)
+        {
+            return GamePlay.Instance.CheckSimpleBlock(i, j) && i < GamePlay.rows - 2 && !CheckForAlreadyExist(i, j) && !CheckForColumn(j) && !CheckForCrabExist(i, j);
         }
         #endregion
 

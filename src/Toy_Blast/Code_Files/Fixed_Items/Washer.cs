@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Plugin.InAppBilling.Abstractions;
@@ -152,7 +151,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         #region Bubble generation
         public void Generate_Bubble()
         {
-            if (_generated_ball < 3 && Enumerable.Range(0, GamePlay.rows * GamePlay.cols).Any(k => IsFree(k / GamePlay.cols, k % GamePlay.cols)))
+            if (_generated_ball < 3 && GamePlay.AnyCell(IsFree))
             {
                 int _row = MainPage.ran.Next(0, GamePlay.rows);
                 int _col = MainPage.ran.Next(0, GamePlay.cols);
