@@ -57,18 +57,18 @@ namespace Toy_Blast
         /// <summary>
         /// Update to remove block from matched list
         /// </summary>
-        /// <param name="remove"></param>
-        public void Update(int remove)
+        /// <param name="list_index"></param>
+        public void Update(int list_index)
         {
             if(delay < max_delay) { delay++;return; }
 
             string value = GamePlay._matrix[Row, Col];
-            int total_element;
+            int target_index;
             if (value == "Move_Bomb_Blast")
             {
-                if (ResourcesToCollect(value, out total_element))
+                if (ResourcesToCollect(value, out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, total_element,0,false,false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, target_index,0,false,false));
                 }
                 GamePlay._matrix[Row, Col] = "Blank";
                 
@@ -79,9 +79,9 @@ namespace Toy_Blast
             }
             else if (value == "Move_Vertical_Blast")
             {
-                if (ResourcesToCollect("H_V_Blast", out total_element))
+                if (ResourcesToCollect("H_V_Blast", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, total_element,0,false,false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, target_index,0,false,false));
                 }
                 GamePlay._matrix[Row, Col] = "Blank";
                 
@@ -92,9 +92,9 @@ namespace Toy_Blast
             }
             else if (value == "Move_Horizontal_Blast")
             {
-                if (ResourcesToCollect("H_V_Blast", out total_element))
+                if (ResourcesToCollect("H_V_Blast", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, total_element,0,false,false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(Row, Col, target_index,0,false,false));
                 }
                 GamePlay._matrix[Row, Col] = "Blank";
 
@@ -106,9 +106,9 @@ namespace Toy_Blast
             else if (value.Contains("Move_Color"))
             {
                 string color = value[value.Length-1].ToString() ?? "";
-                if (ResourcesToCollect("Collect_Color_Blast", out total_element))
+                if (ResourcesToCollect("Collect_Color_Blast", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(new Vector2(GamePlay.leftGap + Col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + GamePlay.imageHeight * Row + GamePlay.imageHeight / 2), total_element, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_"+color].image_name, 0.5f));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(new Vector2(GamePlay.leftGap + Col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + GamePlay.imageHeight * Row + GamePlay.imageHeight / 2), target_index, 13, GamePlay.Instance._image_mapping_data["Move_Color_Blast_"+color].image_name, 0.5f));
                 }
                 GamePlay._matrix[Row, Col] = "Blank";
 
@@ -121,17 +121,17 @@ namespace Toy_Blast
             {
                 DeleteBlockFromList(Row, Col);
             }
-            GamePlay.Instance._listOfMatchedBlock.RemoveAt(remove);
+            GamePlay.Instance._listOfMatchedBlock.RemoveAt(list_index);
         }
 
         private void CheckForBubble(int row, int col)
         {
-            int total_element = -1;
+            int target_index = -1;
             if (GamePlay.Instance._Bubble_matrix[row, col])
             {
-                if (ResourcesToCollect("Bubble", out total_element))
+                if (ResourcesToCollect("Bubble", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, total_element, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(row, col, target_index, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale));
                 }
                 GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect("Bubble", row, col, false));
                 GamePlay.Instance._Bubble_matrix[row, col] = false;
@@ -173,10 +173,10 @@ namespace Toy_Blast
             else if (value == "Move_Bomb_Blast")
             {
                 GamePlay.Instance._is_adjacent_touch[_row, _col] = true;
-                int total_element;
-                if (ResourcesToCollect(value, out total_element))
+                int target_index;
+                if (ResourcesToCollect(value, out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, total_element,0,false,false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index,0,false,false));
                 }
                 GamePlay._matrix[_row, _col] = "Blank";
                 GamePlay.Instance.BombGemDeletion(_row, _col, false);
@@ -184,10 +184,10 @@ namespace Toy_Blast
             else
             {
                
-                int total_element;
-                if (ResourcesToCollect(value, out total_element))
+                int target_index;
+                if (ResourcesToCollect(value, out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, total_element,0,false,false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index,0,false,false));
                     GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(value, _row, _col,false));
                     GamePlay._matrix[_row, _col] = "Blank";
                     if(GamePlay.Instance._max_element_in_board.ContainsKey(value))
@@ -203,9 +203,9 @@ namespace Toy_Blast
                 {
 
                     GamePlay.Instance._is_adjacent_touch[_row, _col] = true;
-                    if (ResourcesToCollect("H_V_Blast", out total_element))
+                    if (ResourcesToCollect("H_V_Blast", out target_index))
                     {
-                        GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, total_element,0,false,false));
+                        GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index,0,false,false));
                     }
                     GamePlay._matrix[_row, _col] = "Blank";
                     GamePlay.Instance.VerticalGemColumnBlast(_row, _col, false, true);
@@ -213,9 +213,9 @@ namespace Toy_Blast
                 else if (!notCheckPower && value == "Move_Horizontal_Blast")
                 {
                     GamePlay.Instance._is_adjacent_touch[_row, _col] = true;
-                    if (ResourcesToCollect("H_V_Blast", out total_element))
+                    if (ResourcesToCollect("H_V_Blast", out target_index))
                     {
-                        GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, total_element,0,false,false));
+                        GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index,0,false,false));
                     }
                     GamePlay._matrix[_row, _col] = "Blank";
                     GamePlay.Instance.HorizontalGemRowBlast(_row, _col, false, true);
@@ -234,10 +234,10 @@ namespace Toy_Blast
             //check for bubble
             if(GamePlay.Instance._Bubble_matrix[_row,_col] && value.Contains("Move_Block"))
             {
-                int total_element = -1;
-                if (ResourcesToCollect("Bubble", out total_element))
+                int target_index = -1;
+                if (ResourcesToCollect("Bubble", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, total_element, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_index, 13, "Bubble", GamePlay.Instance._image_mapping_data["Bubble"].scale));
                 }
                 GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect("Bubble", _row, _col, false));
                 GamePlay.Instance._Bubble_matrix[_row, _col] = false;

@@ -167,7 +167,7 @@ namespace Toy_Blast
 		/// </summary>
 		void AddPinsAfterRotate(int row,int col)
 		{
-			int temp = _listOfPins.Count;
+			int pins_left = _listOfPins.Count;
 
 			_listOfPins.Clear();
 
@@ -178,7 +178,7 @@ namespace Toy_Blast
 			float _yPos = GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight - 3;
 			for (int i = 0; i < 4; i++)
 			{
-				if(_listOfPins.Count < temp)
+				if(_listOfPins.Count < pins_left)
 				{
 					_listOfPins.Add(new Vector2(_xPos, _yPos));
 					_xPos += 20;
@@ -194,7 +194,7 @@ namespace Toy_Blast
 			_yPos += 5;
 			for (int i = 0; i < 3; i++)
 			{
-				if (_listOfPins.Count < temp)
+				if (_listOfPins.Count < pins_left)
 				{
 					_listOfPins.Add(new Vector2(_xPos, _yPos));
 					_xPos += 20;
@@ -209,7 +209,7 @@ namespace Toy_Blast
 			_yPos += 5;
 			for (int i = 0; i < 2; i++)
 			{
-				if (_listOfPins.Count < temp)
+				if (_listOfPins.Count < pins_left)
 				{
 					_listOfPins.Add(new Vector2(_xPos, _yPos));
 					_xPos += 20;
@@ -225,7 +225,7 @@ namespace Toy_Blast
 			_yPos += 5;
 			for (int i = 0; i < 1; i++)
 			{
-				if (_listOfPins.Count < temp)
+				if (_listOfPins.Count < pins_left)
 				{
 					_listOfPins.Add(new Vector2(_xPos, _yPos));
 					_xPos += 20;
@@ -302,16 +302,16 @@ namespace Toy_Blast
 					if (_pin_color == "")
                     {
 
-						int position = -1;
+						int collect_position = -1;
 						// ResourcesToCollect reports whether the level has this goal and gives its
 						// counter index. The layer is removed either way.
-						if(GamePlay.Instance.ResourcesToCollect("Bowling_Pin",out position))
+						if(GamePlay.Instance.ResourcesToCollect("Bowling_Pin",out collect_position))
                         {
 
 							// The flight starts at the top layer's spot with image
 							// brownie_plate_N, where N is the current count. That is the same
 							// image Draw gives this layer.
-							GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], position, (int)_Image_Index.other_images, "brownie_plate_" + _listOfPins.Count, 0.5f, 0));
+							GamePlay.Instance._listOfCollect.Add(new Collect(_listOfPins[_listOfPins.Count - 1], collect_position, (int)_Image_Index.other_images, "brownie_plate_" + _listOfPins.Count, 0.5f, 0));
 
 						}
 						

@@ -380,16 +380,16 @@ namespace Toy_Blast
         }
 
 		/// <summary>
-		/// remove must be this object's index in _listOfCollect, and the caller must allow for the
+		/// list_index must be this object's index in _listOfCollect, and the caller must allow for the
 		/// list shrinking during this call.
 		/// </summary>
-		public void Update(int remove)
+		public void Update(int list_index)
         {
 
 			if (deleteObject)
 			{
 
-				GamePlay.Instance._listOfCollect.RemoveAt(remove);
+				GamePlay.Instance._listOfCollect.RemoveAt(list_index);
 
 				return;
 
@@ -412,7 +412,7 @@ namespace Toy_Blast
 
 				// The object is now out of the list, but the rest of this call still runs and adds
 				// one more trail point.
-				GamePlay.Instance._listOfCollect.RemoveAt(remove);
+				GamePlay.Instance._listOfCollect.RemoveAt(list_index);
 
 			}
 
@@ -420,8 +420,7 @@ namespace Toy_Blast
 			// Each frame adds a point at opacity 0.2 and fades every point by 0.025. A point is
 			// dropped once the next step would reach zero, so it is drawn for about 7 frames, from
 			// 0.175 down to 0.025.
-			Vector3 pos = new Vector3(tweenObject.getPosition().X, tweenObject.getPosition().Y,(float)0.2);
-			_smoke_positions.Add(pos);
+			_smoke_positions.Add(new Vector3(tweenObject.getPosition().X, tweenObject.getPosition().Y,(float)0.2));
 
 			for(int i=0;i<_smoke_positions.Count;i++)
             {
@@ -429,9 +428,9 @@ namespace Toy_Blast
 				if(_smoke_positions[i].Z - 0.025F > 0)
                 {
 
-					Vector3 _vect = _smoke_positions[i];
-					_vect.Z -= (float)0.025;
-					_smoke_positions[i] = _vect;
+					Vector3 _trail_point = _smoke_positions[i];
+					_trail_point.Z -= (float)0.025;
+					_smoke_positions[i] = _trail_point;
 
                 }
                 else

@@ -33,10 +33,10 @@ namespace Toy_Blast
                 if (matrix_index == "Move_Cat_Open")
             {
                 Shared.AudioManager.PlaySound("butterfly_glass");
-                int trgt_pos = -1;
+                int target_position = -1;
 
-                if (GamePlay.Instance.ResourcesToCollect("Move_Cat", out trgt_pos))
-                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, trgt_pos, 0, false, false));
+                if (GamePlay.Instance.ResourcesToCollect("Move_Cat", out target_position))
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, target_position, 0, false, false));
 
                 GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(1, _row, _col, new int[] { 112, 111, 110, 112, 111, 110, 111, 110, 112 }));
                 GamePlay._matrix[_row, _col] = "Blank";

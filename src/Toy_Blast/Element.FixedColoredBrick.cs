@@ -29,9 +29,9 @@ namespace Toy_Blast
 
                     }
 
-                    int num = 60 + (System.Convert.ToInt32(currentColor) - 1) * 5;
+                    int first_particle = 60 + (System.Convert.ToInt32(currentColor) - 1) * 5;
 
-                    GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(3, _row, _col, new int[] { num, num + 4, num + 2, num + 3, num + 4, num + 1, num + 4, num + 4 }));
+                    GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(3, _row, _col, new int[] { first_particle, first_particle + 4, first_particle + 2, first_particle + 3, first_particle + 4, first_particle + 1, first_particle + 4, first_particle + 4 }));
                     GamePlay._matrix[_row, _col] = "Blank";
                 }
 
@@ -51,8 +51,8 @@ namespace Toy_Blast
                         , GamePlay.Instance._image_mapping_data[matrix_index].image_name, GamePlay.Instance._image_mapping_data[matrix_index].scale, 0));
 
                 }
-                int num = 60 + (System.Convert.ToInt32(matrix_index[matrix_index.Length - 1].ToString()) - 1) * 5;
-                GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(3, _row, _col, new int[] { num, num + 4, num + 2, num + 3, num + 4, num + 1, num + 4, num + 4 }));
+                int first_particle = 60 + (System.Convert.ToInt32(matrix_index[matrix_index.Length - 1].ToString()) - 1) * 5;
+                GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect(3, _row, _col, new int[] { first_particle, first_particle + 4, first_particle + 2, first_particle + 3, first_particle + 4, first_particle + 1, first_particle + 4, first_particle + 4 }));
                 GamePlay._matrix[_row, _col] = "Blank";
                 return true;
             }

@@ -20,11 +20,11 @@ namespace Toy_Blast
                 GamePlay.Instance.web.PlaySound();
                 GamePlay.Instance._supernova_particle_effects.Add(new Toy_Blast.Code_Files.SuperNova_Particle_Effect(matrixValue, rowIndex, colIndex));
                 GamePlay._matrix[rowIndex, colIndex] = "Blank";
-                for (int icecount = 0; icecount < GamePlay.Instance._listOfIce.Count; icecount++)
+                for (int i = 0; i < GamePlay.Instance._listOfIce.Count; i++)
                 {
-                    if ((rowIndex == GamePlay.Instance._listOfIce[icecount].X) && (colIndex == GamePlay.Instance._listOfIce[icecount].Y))
+                    if ((rowIndex == GamePlay.Instance._listOfIce[i].X) && (colIndex == GamePlay.Instance._listOfIce[i].Y))
                     {
-                        GamePlay.Instance._listOfIce.RemoveAt(icecount);
+                        GamePlay.Instance._listOfIce.RemoveAt(i);
                         break;
                     }
                 }
@@ -53,11 +53,11 @@ namespace Toy_Blast
                     GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, position, 0, true));
                 GamePlay.Instance._supernova_particle_effects.Add(new Toy_Blast.Code_Files.SuperNova_Particle_Effect(matrix_index, _row, _col));
                 GamePlay._matrix[_row, _col] = "Blank";
-                for (int icecount = 0; icecount < GamePlay.Instance._listOfIce.Count; icecount++)
+                for (int i = 0; i < GamePlay.Instance._listOfIce.Count; i++)
                 {
-                    if ((_row == GamePlay.Instance._listOfIce[icecount].X) && (_col == GamePlay.Instance._listOfIce[icecount].Y))
+                    if ((_row == GamePlay.Instance._listOfIce[i].X) && (_col == GamePlay.Instance._listOfIce[i].Y))
                     {
-                        GamePlay.Instance._listOfIce.RemoveAt(icecount);
+                        GamePlay.Instance._listOfIce.RemoveAt(i);
                         break;
                     }
                 }

@@ -14,9 +14,9 @@ namespace Toy_Blast
             if (matrixValue == "Fixed_Rotor")
             {
                 GamePlay.Instance._is_adjacent_touch[rowIndex, colIndex] = true;
-                for (int a = 0; a < GamePlay.Instance._listOfRotor.Count; a++)
+                for (int i = 0; i < GamePlay.Instance._listOfRotor.Count; i++)
                 {
-                    GamePlay.Instance._listOfRotor[a].CheckForAdjacentColor(rowIndex, colIndex, currentColor, matrixValue);
+                    GamePlay.Instance._listOfRotor[i].CheckForAdjacentColor(rowIndex, colIndex, currentColor, matrixValue);
                 }
             }
         }

@@ -76,9 +76,9 @@ namespace Toy_Blast
                 string image_name = "Timer_" + _image_mapping_data[matrix_value].image_name;
                 spriteBatch.Draw(_assets[13], position, _sprites[image_name]._source, Color.White, _sprites[image_name].angle, _sprites[image_name].center,
                     _image_mapping_data[matrix_value].scale * scale_for_orientation, SpriteEffects.None, 0f);
-                string data = "" + bomb_count;
+                string moves_left = "" + bomb_count;
                 int colour = Convert.ToInt32(matrix_value[matrix_value.Length - 1].ToString());
-                spriteBatch.DrawString(gameFont, data, position - Vector2(0.4f * gameFont.MeasureString(data).X / 2, 0.4f * gameFont.MeasureString(data).Y / 2),
+                spriteBatch.DrawString(gameFont, moves_left, position - Vector2(0.4f * gameFont.MeasureString(moves_left).X / 2, 0.4f * gameFont.MeasureString(moves_left).Y / 2),
                     _timer_bomb_moves_color_actual[colour - 1], 0, Vector2(0, 0), 0.4f * scale_for_orientation, SpriteEffects.None, 0);
             }
             else

@@ -154,8 +154,8 @@ namespace Toy_Blast
                             Color.White,
                             _sprites[image_name].angle + MathHelper.ToRadians(90f),
                             _sprites[image_name].center,
-                            this.Vector2((float)this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation,
-                            (float)this._image_mapping_data[GamePlay._matrix[i, j]].scale * 1.1f * scale_for_orientation),
+                            this.Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation,
+                            this._image_mapping_data[GamePlay._matrix[i, j]].scale * 1.1f * scale_for_orientation),
                             SpriteEffects.None,
                             0f);
                     }
@@ -608,8 +608,8 @@ namespace Toy_Blast
                             Color.White,
                             _sprites[image_name].angle + MathHelper.ToRadians(90f),
                             _sprites[image_name].center,
-                            this.Vector2((float)this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation,
-                            (float)this._image_mapping_data[GamePlay._matrix[i, j]].scale * 1.1f * scale_for_orientation),
+                            this.Vector2(this._image_mapping_data[_matrix[i, j]].scale * scale_for_orientation,
+                            this._image_mapping_data[GamePlay._matrix[i, j]].scale * 1.1f * scale_for_orientation),
                             SpriteEffects.None,
                             0f);
                     }
@@ -706,17 +706,17 @@ namespace Toy_Blast
             }
             #endregion
 
-           Draw_Selected_For_UWP();
+           Draw_Power_Details();
            
 
         }
 
-        void Draw_Selected_For_UWP()
+        void Draw_Power_Details()
         {
           
             #region draw_power_with_description
 
-            String[] arr;
+            String[] description_lines;
 
             if (is_cube_color_change)
             {
@@ -726,16 +726,16 @@ namespace Toy_Blast
                 DrawEye(color_cube_row, color_cube_col);
 
                 int count = block_indexes.Count;
-                String move_str = "";
+                String block_image = "";
                 int gap = (Device_Width - (count * (61 + 6) - 6)) / 2;
 
                 for(int i=0;i<count;i++)
                 {
-                    move_str = _image_mapping_data["Move_Block"+block_indexes[i] ].image_name;
+                    block_image = _image_mapping_data["Move_Block"+block_indexes[i] ].image_name;
                     spriteBatch.Draw(_assets[(int)asset.box_bkg], this.Rectangle(gap+i*67, 672, 61, 66), Color.White);
                     spriteBatch.Draw(LevelPage.Instance._textures[(int)PageAsset.Game_Object], Vector2(gap + i * 67+30, 672+33),
-                       _sprites[move_str]._source, Color.White, _sprites[move_str].angle,
-                       _sprites[move_str].center,0.46f, SpriteEffects.None, 0f);
+                       _sprites[block_image]._source, Color.White, _sprites[block_image].angle,
+                       _sprites[block_image].center,0.46f, SpriteEffects.None, 0f);
                 }
                 
             }
@@ -760,11 +760,11 @@ namespace Toy_Blast
             spriteBatch.DrawString(gameFont, _power_titles[power_selected], Vector2(149, 41), Color.Chocolate * 0.5f, 0f, Vector2(0f, 0f), 0.80f, SpriteEffects.None, 0f);
             spriteBatch.DrawString(gameFont, _power_titles[power_selected], Vector2(150, 40), Color.Yellow, 0f, Vector2(0f, 0f), 0.8f, SpriteEffects.None, 0f);
 
-            arr = _power_description[power_selected].Split('#');
-            for (int i = 0; i < arr.Length; i++)
+            description_lines = _power_description[power_selected].Split('#');
+            for (int i = 0; i < description_lines.Length; i++)
             {
-                spriteBatch.DrawString(gameFont, arr[i], Vector2(159, 91 + i * 25), Color.Black * 0.5f, 0f, Vector2(0f, 0f), 0.45f, SpriteEffects.None, 0f);
-                spriteBatch.DrawString(gameFont, arr[i], Vector2(160, 90 + i * 25), Color.White, 0f, Vector2(0f, 0f), 0.45f, SpriteEffects.None, 0f);
+                spriteBatch.DrawString(gameFont, description_lines[i], Vector2(159, 91 + i * 25), Color.Black * 0.5f, 0f, Vector2(0f, 0f), 0.45f, SpriteEffects.None, 0f);
+                spriteBatch.DrawString(gameFont, description_lines[i], Vector2(160, 90 + i * 25), Color.White, 0f, Vector2(0f, 0f), 0.45f, SpriteEffects.None, 0f);
             }
             #endregion
 

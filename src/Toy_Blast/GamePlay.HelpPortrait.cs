@@ -25,8 +25,8 @@ namespace Toy_Blast
 			string hint = "";
 			help_box_scale = 1;
 			int portrait_index = 0;
-			int row_height = -1;
-			int row_left = -1;
+			int cell_row = -1;
+			int cell_col = -1;
 			float textSize = 0.4f;
 			switch (helpTextNumber)
 			{
@@ -79,13 +79,13 @@ namespace Toy_Blast
 				case 4:
 					{
 						spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
-						Draw_Help_element("Move_Horizontal_Blast", out row_height, out row_left);
-						if (row_height == -1)
+						Draw_Help_element("Move_Horizontal_Blast", out cell_row, out cell_col);
+						if (cell_row == -1)
 						{
-							Draw_Help_element("Move_Vertical_Blast", out row_height, out row_left);
+							Draw_Help_element("Move_Vertical_Blast", out cell_row, out cell_col);
 						}
 						
-						eyePostion = new Vector2(leftGap + row_left * imageWidth + imageWidth / 2, upperGap + row_height * imageHeight + imageHeight / 2);
+						eyePostion = new Vector2(leftGap + cell_col * imageWidth + imageWidth / 2, upperGap + cell_row * imageHeight + imageHeight / 2);
 						eyeScale = new Vector2(2.7f, 2.6f);
 						
 
@@ -94,7 +94,7 @@ namespace Toy_Blast
 						xHelp = 40;
 						yHelp = 110;
 						help_box_scale = 1;
-						DrawHand(row_height, row_left);
+						DrawHand(cell_row, cell_col);
 						break;
 					}
 
@@ -123,9 +123,9 @@ namespace Toy_Blast
 				case 6:
 					{
 						spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
-						Draw_Help_element("Move_Bomb_Blast", out row_height, out row_left);
+						Draw_Help_element("Move_Bomb_Blast", out cell_row, out cell_col);
 
-						eyePostion = new Vector2(leftGap + row_left * imageWidth + imageWidth / 2, upperGap + row_height * imageHeight + imageHeight / 2);
+						eyePostion = new Vector2(leftGap + cell_col * imageWidth + imageWidth / 2, upperGap + cell_row * imageHeight + imageHeight / 2);
 						eyeScale = new Vector2(2.7f, 2.6f);
 
 						spriteBatch.Draw(SpriteArray[(int)PopUpImages.eye], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[(int)PopUpImages.eye].Width / 2, SpriteArray[(int)PopUpImages.eye].Height / 2), eyeScale, SpriteEffects.None, 0);
@@ -134,7 +134,7 @@ namespace Toy_Blast
 						yHelp = 130;
 						help_box_scale = 1;
 						textSize = 0.35f;
-						DrawHand(row_height, row_left);
+						DrawHand(cell_row, cell_col);
 						break;
 					}
 
@@ -165,9 +165,9 @@ namespace Toy_Blast
 				case 8:
 					{
 						spriteBatch.Draw(screenManager.blank, new Rectangle(0, 0, Device_Width, Device_Height), Color.Black * 0.5f);
-						Draw_Help_element("Move_Color_Blast_2", out row_height, out row_left);
+						Draw_Help_element("Move_Color_Blast_2", out cell_row, out cell_col);
 
-						eyePostion = new Vector2(leftGap + row_left * imageWidth + imageWidth / 2, upperGap + row_height * imageHeight + imageHeight / 2);
+						eyePostion = new Vector2(leftGap + cell_col * imageWidth + imageWidth / 2, upperGap + cell_row * imageHeight + imageHeight / 2);
 						eyeScale = new Vector2(2.7f, 2.6f);
 
 						spriteBatch.Draw(SpriteArray[(int)PopUpImages.eye], eyePostion, null, Color.White, 0, new Vector2(SpriteArray[(int)PopUpImages.eye].Width / 2, SpriteArray[(int)PopUpImages.eye].Height / 2), eyeScale, SpriteEffects.None, 0);
@@ -176,7 +176,7 @@ namespace Toy_Blast
 						yHelp = 120;
 						help_box_scale = 1;
 						textSize = 0.35f;
-						DrawHand(row_height, row_left);
+						DrawHand(cell_row, cell_col);
 
 						break;
 					}
@@ -220,7 +220,7 @@ namespace Toy_Blast
 
 						hint = "Click here to select#the Hammer!";
 						xHelp = 10;
-						yHelp = (int)ColorGemIndex + (int)bottom_powers_down_shift;
+						yHelp = 500 + (int)bottom_powers_down_shift;
 						help_box_scale = 0.7f;
 						textSize = 0.325f;
 						_hand_spine.Draw(spriteBatch, 88 + portrait_index * 77 + x_shift, 705f + y_shift);
@@ -277,7 +277,7 @@ namespace Toy_Blast
 
 						hint = "Click here to select#the Row Cleaner!";
 						xHelp = 5;
-						yHelp = (int)(460) + (int)bottom_powers_down_shift;
+						yHelp = 460 + (int)bottom_powers_down_shift;
 						help_box_scale = 0.8f;
 						textSize = 0.375f;
 						_hand_spine.Draw(spriteBatch, 88 + portrait_index * 77 + x_shift, 705f + y_shift);
@@ -292,7 +292,7 @@ namespace Toy_Blast
 							0, new Vector2(SpriteArray[(int)PopUpImages.eye].Width / 2, SpriteArray[(int)PopUpImages.eye].Height / 2), eyeScale, SpriteEffects.None, 0);
 						hint = "Click here to clear elements#of this row";
 						xHelp = 80;
-						yHelp = BombGem;
+						yHelp = 200;
 						help_box_scale = 0.8f;
 						textSize = 0.35f;
 						_hand_spine.Draw(spriteBatch, eyePostion.X, eyePostion.Y);
@@ -312,8 +312,8 @@ namespace Toy_Blast
 
 									DrawGems(row, col);
 									spriteBatch.Draw(_assets[_image_mapping_data["Bubble"].texture_index],
-										new Vector2((int)(leftGap + col * imageWidth + imageWidth / 2),
-										(int)(upperGap + row * imageHeight + imageHeight / 2)), _sprites[_image_mapping_data["Bubble"].image_name]._source, Color.White,
+										new Vector2(leftGap + col * imageWidth + imageWidth / 2,
+										upperGap + row * imageHeight + imageHeight / 2), _sprites[_image_mapping_data["Bubble"].image_name]._source, Color.White,
 										_sprites[_image_mapping_data["Bubble"].image_name].angle,
 										_sprites[_image_mapping_data["Bubble"].image_name].center,
 										_image_mapping_data["Bubble"].scale, SpriteEffects.None, 0);
@@ -341,7 +341,7 @@ namespace Toy_Blast
 
 						hint = "Click here to select#the Column Cleaner!";
 						xHelp = 80;
-						yHelp = (int)(480) + (int)bottom_powers_down_shift;
+						yHelp = 480 + (int)bottom_powers_down_shift;
 						help_box_scale = 0.8f;
 						textSize = 0.37f;
 						_hand_spine.Draw(spriteBatch, 88 + portrait_index * 77 + x_shift, 705f + y_shift);
@@ -393,7 +393,7 @@ namespace Toy_Blast
 
 						hint = "Click here to select#the Color Crystal!";
 						xHelp = 105;
-						yHelp = (int)(480) + (int)bottom_powers_down_shift;
+						yHelp = 480 + (int)bottom_powers_down_shift;
 						help_box_scale = 0.83f;
 						textSize = 0.375f;
 						_hand_spine.Draw(spriteBatch, 88 + portrait_index * 77 + x_shift, 705f + y_shift);
@@ -424,8 +424,8 @@ namespace Toy_Blast
 								if (_matrix[row, col] != "None" && CheckForCage(row,col))
 								{
 									DrawGems(row, col);
-									_ice_shine.Draw(spriteBatch, 0, new Vector2((int)(leftGap + col * imageWidth + imageWidth / 2),
-									(int)(upperGap + row * imageHeight + imageHeight / 2)), 0.55f);
+									_ice_shine.Draw(spriteBatch, 0, new Vector2(leftGap + col * imageWidth + imageWidth / 2,
+									upperGap + row * imageHeight + imageHeight / 2), 0.55f);
 								}
 							}
 						}
@@ -452,7 +452,7 @@ namespace Toy_Blast
 
 						hint = "Click here to select the#Color Changer!";
 						xHelp = 160;
-						yHelp = (int)(480) + (int)bottom_powers_down_shift;
+						yHelp = 480 + (int)bottom_powers_down_shift;
 						help_box_scale = 0.8f;
 						textSize = 0.37f;
 						_hand_spine.Draw(spriteBatch, 88 + portrait_index * 77 + x_shift, 705f + y_shift);
@@ -497,8 +497,8 @@ namespace Toy_Blast
 									var image_name  = _image_mapping_data[_matrix[row, col]].image_name;
 									var texture_index = _image_mapping_data[_matrix[row, col]].texture_index;
 									spriteBatch.Draw(_assets[texture_index],
-												new Vector2((int)(leftGap + col * imageWidth + imageWidth / 2),
-												(int)(upperGap + row * imageHeight + imageHeight / 2)), _sprites[image_name]._source, Color.White,
+												new Vector2(leftGap + col * imageWidth + imageWidth / 2,
+												upperGap + row * imageHeight + imageHeight / 2), _sprites[image_name]._source, Color.White,
 												_sprites[image_name].angle + MathHelper.ToRadians(90), _sprites[image_name].center,
 												new Vector2(_image_mapping_data[_matrix[row, col]].scale * scale_for_orientation, _image_mapping_data[_matrix[row, col]].scale* 1.1f * scale_for_orientation), SpriteEffects.None, 0);
 								}
@@ -552,7 +552,7 @@ namespace Toy_Blast
 
 						hint = "Treasure Chest can be cleared#with Rocket or Bomb";
 						xHelp = 60;
-						yHelp = (int)(ColorGemIndex);
+						yHelp = 500;
 						help_box_scale = 0.9f;
 						textSize = 0.375f;
 						break;
@@ -728,7 +728,7 @@ namespace Toy_Blast
 
 						hint = "Make 3 matches next to the#Acorn-Machine to create Acorns!";
 						xHelp = 40;
-						yHelp = (int)SimpleGem;
+						yHelp = 100;
 						help_box_scale = 1;
 						textSize = 0.375f;
 						break;
@@ -1012,14 +1012,14 @@ namespace Toy_Blast
 			spriteBatch.Draw(SpriteArray[(int)PopUpImages.textBack], new Rectangle(xHelp, yHelp, text_area_box_scaled_width,
 				text_area_box_scaled_height), Color.White);
 
-			var answerSplit = hint.Split('#');
+			var hint_lines = hint.Split('#');
 
 			textSize *= 1.2f;
-			for (portrait_index = 0; portrait_index < answerSplit.Count(); portrait_index++)
+			for (portrait_index = 0; portrait_index < hint_lines.Count(); portrait_index++)
 			{
-				spriteBatch.DrawString(GameScreen.gameFont, answerSplit[portrait_index], new Vector2(xHelp + string_init_width +
-					(text_area_box_width - textSize * GameScreen.gameFont.MeasureString(answerSplit[portrait_index]).X) / 2, yHelp + string_init_height +
-					(text_area_box_height - answerSplit.Count() * string_height) / 2 + portrait_index * string_height), Color.Chocolate, 0,
+				spriteBatch.DrawString(GameScreen.gameFont, hint_lines[portrait_index], new Vector2(xHelp + string_init_width +
+					(text_area_box_width - textSize * GameScreen.gameFont.MeasureString(hint_lines[portrait_index]).X) / 2, yHelp + string_init_height +
+					(text_area_box_height - hint_lines.Count() * string_height) / 2 + portrait_index * string_height), Color.Chocolate, 0,
 					new Vector2(0, 0), textSize, SpriteEffects.None, 0);
 			}
 		}

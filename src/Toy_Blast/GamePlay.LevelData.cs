@@ -222,19 +222,19 @@ namespace Toy_Blast
         {
             if (_generated_ball < 1 && AnyCell(CheckSimpleBlock))
             {
-                int Rowsame = ran.Next(0, rows);
-                int Colsame = ran.Next(0, cols);
-                if (CheckSimpleBlock(Rowsame, Colsame))
+                int row = ran.Next(0, rows);
+                int col = ran.Next(0, cols);
+                if (CheckSimpleBlock(row, col))
                 {
                     if (matrix_value == "Move_Color_Blast")
                     {
-                        _matrix[Rowsame, Colsame] = "Move_Color_Blast_" + _matrix[Rowsame, Colsame][_matrix[Rowsame, Colsame].Length - 1];
-                        _bombMovesMatrix[Rowsame, Colsame] = -1;
+                        _matrix[row, col] = "Move_Color_Blast_" + _matrix[row, col][_matrix[row, col].Length - 1];
+                        _bombMovesMatrix[row, col] = -1;
                     }
                     else
                     {
-                        _matrix[Rowsame, Colsame] = matrix_value;
-                        _bombMovesMatrix[Rowsame, Colsame] = -1;
+                        _matrix[row, col] = matrix_value;
+                        _bombMovesMatrix[row, col] = -1;
                     }
                     _generated_ball++;
                 }
@@ -283,9 +283,9 @@ namespace Toy_Blast
                     _random_indexes[i] == "Move_Block5" ||
                     _random_indexes[i] == "Move_Block6")
                 {
-                    int z = Convert.ToInt32(_random_indexes[i][_random_indexes[i].Length - 1] + "");
-                    if (!block_indexes.Contains(z))
-                        block_indexes.Add(z);
+                    int block_index = Convert.ToInt32(_random_indexes[i][_random_indexes[i].Length - 1] + "");
+                    if (!block_indexes.Contains(block_index))
+                        block_indexes.Add(block_index);
                 }
                 AddToElementList(_random_indexes[i]);
             }
@@ -294,9 +294,9 @@ namespace Toy_Blast
             {
                 if (_initial_indexes[i] >= 1 && _initial_indexes[i] <= 6)
                 {
-                    int z = _initial_indexes[i];
-                    if (!block_indexes.Contains(z))
-                        block_indexes.Add(z);
+                    int block_index = _initial_indexes[i];
+                    if (!block_indexes.Contains(block_index))
+                        block_indexes.Add(block_index);
                 }
             }
 
@@ -584,9 +584,9 @@ namespace Toy_Blast
                     {16,"Move_Block_Bubble6"},
 
                     //needs to be move gems
-                    {SimpleGem,"Move_Horizontal_Blast"},
-                    {BombGem,"Move_Vertical_Blast"},
-                    {HorizontalGem,"Move_Bomb_Blast"},
+                    {100,"Move_Horizontal_Blast"},
+                    {200,"Move_Vertical_Blast"},
+                    {300,"Move_Bomb_Blast"},
 
                     //Bubble block
                     {10,"Bubble"},
@@ -596,7 +596,7 @@ namespace Toy_Blast
                     {63,"Move_Color_Blast_3"},
                     {64,"Move_Color_Blast_4"},
 
-                    {BackStoneGem5BothChain,"Move_Color_Blast_5"},
+                    {65,"Move_Color_Blast_5"},
                     {66,"Move_Color_Blast_6"},
 
 

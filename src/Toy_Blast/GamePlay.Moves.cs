@@ -347,7 +347,7 @@ namespace Toy_Blast
         /// <summary>
         /// True when the cell is already in _listOfMatchedBlock.
         /// </summary>
-        internal bool NotInMatchedBlocks(int row, int col)
+        internal bool IsInMatchedBlocks(int row, int col)
         {
             for (int i = 0; i < _listOfMatchedBlock.Count; i++)
             {
@@ -404,13 +404,13 @@ namespace Toy_Blast
             if (mode == 0)
             {
                 Timeline.createParallel().beginParallel()
-                    .push(Tween.to(image, 1, 0.8f).target(final.X, final.Y).ease(TweenEquations.easeInBack))
-                    .push(Tween.to(image, 3, 0.8f).target(image._final_scale, image._final_scale).ease(TweenEquations.easeNone))
+                    .push(Tween.to(image, SpriteAccessor.POS_XY, 0.8f).target(final.X, final.Y).ease(TweenEquations.easeInBack))
+                    .push(Tween.to(image, SpriteAccessor.SCALE_XY, 0.8f).target(image._final_scale, image._final_scale).ease(TweenEquations.easeNone))
                     .end().Delay(delay / 10f).start(screenManager.tweenManager);
             }
             else
             {
-                Tween.to(image, 1, mode == 2 ? 0.4f : 0.8f).target(final.X, final.Y).ease(TweenEquations.easeNone).Delay(delay / 10f).start(screenManager.tweenManager);
+                Tween.to(image, SpriteAccessor.POS_XY, mode == 2 ? 0.4f : 0.8f).target(final.X, final.Y).ease(TweenEquations.easeNone).Delay(delay / 10f).start(screenManager.tweenManager);
             }
         }
 
@@ -710,7 +710,7 @@ namespace Toy_Blast
             isCrystalChange = true;
             screenManager.tweenManager.killTarget(_tweenObject);
             _tweenObject.Location = new Vector2(0, 0);
-            Tween.to(_tweenObject, 0, 0.5f).target(1f).ease(TweenEquations.easeNone).start(screenManager.tweenManager);
+            Tween.to(_tweenObject, Vector2Accessor.X, 0.5f).target(1f).ease(TweenEquations.easeNone).start(screenManager.tweenManager);
             return true;
         }
 

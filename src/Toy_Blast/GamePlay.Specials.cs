@@ -31,7 +31,7 @@ namespace Toy_Blast
             }
             for (int j = 0; j < cols; j++)
             {
-                if (_matrix[row, j] != "None" && !NotInMatchedBlocks(row, j))
+                if (_matrix[row, j] != "None" && !IsInMatchedBlocks(row, j))
                     _listOfMatchedBlock.Add(new Block(row, j, "Rocket"));
             }
             is_rocket_tool = is_tool;
@@ -52,7 +52,7 @@ namespace Toy_Blast
             }
             for (int i = 0; i < rows; i++)
             {
-                if (_matrix[i, col] != "None" && !NotInMatchedBlocks(i, col))
+                if (_matrix[i, col] != "None" && !IsInMatchedBlocks(i, col))
                     _listOfMatchedBlock.Add(new Block(i, col, "Rocket"));
             }
             is_rocket_tool = is_tool;
@@ -192,7 +192,7 @@ namespace Toy_Blast
             {
                 for (int j = 0; j < cols; j++)
                 {
-                    if (_matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !NotInMatchedBlocks(i, j))
+                    if (_matrix[i, j] != "None" && _matrix[i, j] != "Blank" && !IsInMatchedBlocks(i, j))
                     {
                         _listOfMatchedBlock.Add(new Block(i, j, delay));
                         delay++;
@@ -231,8 +231,8 @@ namespace Toy_Blast
             {
                 Point p = cubes[ran.Next(0, cubes.Count)];
                 cubes.Remove(p);
-                Bubble_Shoot shot = new Bubble_Shoot() { row = p.X, col = p.Y, comlpete = new OnComlpete(), _position = new TweenObject() { Location = CellCentre(row, col), Equation = TweenEquations.easeInBack } };
-                Tween.to(shot._position, 2, 0.8f).target(CellCentre(p.X, p.Y).X, CellCentre(p.X, p.Y).Y).ease(TweenEquations.easeNone).start(screenManager.tweenManager).setCallback(shot.comlpete);
+                Bubble_Shoot shot = new Bubble_Shoot() { row = p.X, col = p.Y, complete = new OnComplete(), _position = new TweenObject() { Location = CellCentre(row, col), Equation = TweenEquations.easeInBack } };
+                Tween.to(shot._position, Vector2Accessor.XY, 0.8f).target(CellCentre(p.X, p.Y).X, CellCentre(p.X, p.Y).Y).ease(TweenEquations.easeNone).start(screenManager.tweenManager).setCallback(shot.complete);
                 items_to_shoot.Add(shot);
             }
         }
@@ -253,8 +253,8 @@ namespace Toy_Blast
             screenManager.tweenManager.killTarget(_achievement_text);
             _achievement_text = new TweenTexture2D(SpriteArray[21 + k], new Vector2(Device_Width / 2, Device_Height / 2), new Vector2(0, 0), 0, Color.White);
             Timeline.createSequence().beginSequence()
-                .push(Tween.to(_achievement_text, 3, 0.4f).target(1f, 1f).ease(TweenEquations.easeOutBack))
-                .push(Tween.to(_achievement_text, 3, 0.3f).target(0f, 0f).ease(TweenEquations.easeInBack).Delay(0.6f))
+                .push(Tween.to(_achievement_text, SpriteAccessor.SCALE_XY, 0.4f).target(1f, 1f).ease(TweenEquations.easeOutBack))
+                .push(Tween.to(_achievement_text, SpriteAccessor.SCALE_XY, 0.3f).target(0f, 0f).ease(TweenEquations.easeInBack).Delay(0.6f))
                 .end().start(screenManager.tweenManager);
         }
 

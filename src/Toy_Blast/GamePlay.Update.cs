@@ -26,7 +26,7 @@ namespace Toy_Blast
         {
             if (matrix_value == "Move_Beach" || matrix_value == "Fixed_Beach")
             {
-                if (!NotInElementList("BeachBall"))
+                if (!InElementList("BeachBall"))
                 {
                     _list_of_elements.Add(new BeachBall("BeachBall"));
                 }
@@ -34,7 +34,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Gum")
             {
-                if (!NotInElementList("BubbleGum"))
+                if (!InElementList("BubbleGum"))
                 {
                     _list_of_elements.Add(new BubbleGum("BubbleGum"));
                 }
@@ -42,7 +42,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Fly_Lock1" || matrix_value == "Move_Fly_Lock2" || matrix_value == "Move_Fly_Lock3" || matrix_value == "Move_Fly_Lock4" || matrix_value == "Move_Fly_Lock5" || matrix_value == "Move_Fly_Lock6")
             {
-                if (!NotInElementList("ButterflyLock"))
+                if (!InElementList("ButterflyLock"))
                 {
                     _list_of_elements.Add(new ButterflyLock("ButterflyLock"));
                 }
@@ -50,7 +50,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Cat_Close" || matrix_value == "Move_Cat_Open")
             {
-                if (!NotInElementList("CatBox"))
+                if (!InElementList("CatBox"))
                 {
                     _list_of_elements.Add(new CatBox("CatBox"));
                 }
@@ -58,7 +58,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Jar1" || matrix_value == "Move_Jar2" || matrix_value == "Move_Jar3" || matrix_value == "Move_Jar4" || matrix_value == "Move_Jar5" || matrix_value == "Move_Jar6" || matrix_value == "Fixed_Jar1" || matrix_value == "Fixed_Jar2" || matrix_value == "Fixed_Jar3" || matrix_value == "Fixed_Jar4" || matrix_value == "Fixed_Jar5" || matrix_value == "Fixed_Jar6")
             {
-                if (!NotInElementList("ColoredJar"))
+                if (!InElementList("ColoredJar"))
                 {
                     _list_of_elements.Add(new ColoredJar("ColoredJar"));
                 }
@@ -66,7 +66,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Duck_Yes" || matrix_value == "Move_Duck_No")
             {
-                if (!NotInElementList("Duck"))
+                if (!InElementList("Duck"))
                 {
                     _list_of_elements.Add(new Duck("Duck"));
                 }
@@ -74,7 +74,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Easter_Egg" || matrix_value == "Move_Chocolate_Egg" || matrix_value == "Fixed_Easter_Egg")
             {
-                if (!NotInElementList("EasterEgg"))
+                if (!InElementList("EasterEgg"))
                 {
                     _list_of_elements.Add(new EasterEgg("EasterEgg"));
                 }
@@ -82,7 +82,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Shell")
             {
-                if (!NotInElementList("EmptyBottle"))
+                if (!InElementList("EmptyBottle"))
                 {
                     _list_of_elements.Add(new EmptyBottle("EmptyBottle"));
                 }
@@ -90,7 +90,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Bowling")
             {
-                if (!NotInElementList("FixedBowling"))
+                if (!InElementList("FixedBowling"))
                 {
                     _list_of_elements.Add(new FixedBowling("FixedBowling"));
                 }
@@ -98,7 +98,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Brick" || matrix_value == "Fixed_Brick_Layer_One" || matrix_value == "Fixed_Brick_Layer_Two" || matrix_value == "Fixed_Brick_Layer_Three" || matrix_value == "Fixed_Brick_Layer_Four")
             {
-                if (!NotInElementList("FixedBrick"))
+                if (!InElementList("FixedBrick"))
                 {
                     _list_of_elements.Add(new FixedBrick("FixedBrick"));
                 }
@@ -106,7 +106,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Brick_Block1" || matrix_value == "Fixed_Brick_Block2" || matrix_value == "Fixed_Brick_Block3" || matrix_value == "Fixed_Brick_Block4" || matrix_value == "Fixed_Brick_Block5" || matrix_value == "Fixed_Brick_Block6")
             {
-                if (!NotInElementList("ColoredBrick"))
+                if (!InElementList("ColoredBrick"))
                 {
                     _list_of_elements.Add(new FixedColoredBrick("ColoredBrick"));
                 }
@@ -114,7 +114,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Ice" || matrix_value == "Fixed_Cage_Ice")
             {
-                if (!NotInElementList("FixedIce"))
+                if (!InElementList("FixedIce"))
                 {
                     _list_of_elements.Add(new FixedIce("FixedIce"));
                 }
@@ -122,7 +122,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Metal")
             {
-                if (!NotInElementList("FixedMetal"))
+                if (!InElementList("FixedMetal"))
                 {
                     _list_of_elements.Add(new FixedMetal("FixedMetal"));
                 }
@@ -130,7 +130,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Ring")
             {
-                if (!NotInElementList("FixedRing"))
+                if (!InElementList("FixedRing"))
                 {
                     _list_of_elements.Add(new FixedRing("FixedRing"));
                 }
@@ -138,7 +138,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Rotor")
             {
-                if (!NotInElementList("FixedRotor"))
+                if (!InElementList("FixedRotor"))
                 {
                     _list_of_elements.Add(new FixedRotor("FixedRotor"));
                 }
@@ -146,7 +146,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Stack")
             {
-                if (!NotInElementList("FixedStack"))
+                if (!InElementList("FixedStack"))
                 {
                     _list_of_elements.Add(new FixedStack("FixedStack"));
                 }
@@ -154,7 +154,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Toy_One" || matrix_value == "Move_Toy_Two" || matrix_value == "Move_Toy_Three" || matrix_value == "Move_Toy_Four" || matrix_value == "Fixed_Toy_One" || matrix_value == "Fixed_Toy_Two" || matrix_value == "Fixed_Toy_Three" || matrix_value == "Fixed_Toy_Four")
             {
-                if (!NotInElementList("FixedToy"))
+                if (!InElementList("FixedToy"))
                 {
                     _list_of_elements.Add(new FixedToy("FixedToy"));
                 }
@@ -162,7 +162,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Hat1" || matrix_value == "Move_Hat2" || matrix_value == "Move_Hat3" || matrix_value == "Move_Hat4" || matrix_value == "Move_Hat5" || matrix_value == "Move_Hat6")
             {
-                if (!NotInElementList("MagicHat"))
+                if (!InElementList("MagicHat"))
                 {
                     _list_of_elements.Add(new MagicHat("MagicHat"));
                 }
@@ -170,7 +170,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Pig_Bank" || matrix_value == "Fixed_Pig_Bank" || matrix_value == "Move_Thief_Pig" || matrix_value == "Fixed_Thief_Pig")
             {
-                if (!NotInElementList("PiggyBank"))
+                if (!InElementList("PiggyBank"))
                 {
                     _list_of_elements.Add(new PiggyBank("PiggyBank"));
                 }
@@ -178,7 +178,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Pumpkin_One" || matrix_value == "Fixed_Pumpkin_One")
             {
-                if (!NotInElementList("Pumpkin"))
+                if (!InElementList("Pumpkin"))
                 {
                     _list_of_elements.Add(new Pumpkin("Pumpkin"));
                 }
@@ -186,7 +186,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Soap")
             {
-                if (!NotInElementList("Soap"))
+                if (!InElementList("Soap"))
                 {
                     _list_of_elements.Add(new Soap("Soap"));
                 }
@@ -194,7 +194,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Move_Ufo_One" || matrix_value == "Move_Ufo_Two")
             {
-                if (!NotInElementList("Ufo"))
+                if (!InElementList("Ufo"))
                 {
                     _list_of_elements.Add(new Ufo("Ufo"));
                 }
@@ -202,7 +202,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Color_Blast_1" || matrix_value == "Fixed_Color_Blast_2" || matrix_value == "Fixed_Color_Blast_3" || matrix_value == "Fixed_Color_Blast_4" || matrix_value == "Fixed_Color_Blast_5" || matrix_value == "Fixed_Color_Blast_6")
             {
-                if (!NotInElementList("FixedColorBlast"))
+                if (!InElementList("FixedColorBlast"))
                 {
                     _list_of_elements.Add(new FixedColorBlast("FixedColorBlast"));
                 }
@@ -210,7 +210,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Cage1_Block1" || matrix_value == "Fixed_Cage1_Block2" || matrix_value == "Fixed_Cage1_Block3" || matrix_value == "Fixed_Cage1_Block4" || matrix_value == "Fixed_Cage1_Block5" || matrix_value == "Fixed_Cage1_Block6")
             {
-                if (!NotInElementList("CagedBlocks"))
+                if (!InElementList("CagedBlocks"))
                 {
                     _list_of_elements.Add(new CagedBlocks("CagedBlocks"));
                 }
@@ -218,7 +218,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Horizontal_Blast")
             {
-                if (!NotInElementList("HorizontalRocket"))
+                if (!InElementList("HorizontalRocket"))
                 {
                     _list_of_elements.Add(new HorizontalRocket("HorizontalRocket"));
                 }
@@ -226,7 +226,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Vertical_Blast")
             {
-                if (!NotInElementList("VerticalRocket"))
+                if (!InElementList("VerticalRocket"))
                 {
                     _list_of_elements.Add(new VerticalRocket("VerticalRocket"));
                 }
@@ -234,7 +234,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Bomb_Blast")
             {
-                if (!NotInElementList("BombBlast"))
+                if (!InElementList("BombBlast"))
                 {
                     _list_of_elements.Add(new BombBlast("BombBlast"));
                 }
@@ -242,7 +242,7 @@ namespace Toy_Blast
             }
             else if (matrix_value == "Fixed_Crab")
             {
-                if (!NotInElementList("Crab"))
+                if (!InElementList("Crab"))
                 {
                     _list_of_elements.Add(new Crab("Crab"));
                 }
@@ -250,7 +250,7 @@ namespace Toy_Blast
             }
         }
 
-        private bool NotInElementList(string _index)
+        private bool InElementList(string _index)
         {
             for (int a = 0; a < _list_of_elements.Count; a++)
             {
@@ -291,7 +291,7 @@ namespace Toy_Blast
 
         public override void SetAdRectangle()
         {
-            screenManager.adProviderRectangle = Rectangle((Device_Width - HorizontalGem) / 2, 750, HorizontalGem, 50);
+            screenManager.adProviderRectangle = Rectangle((Device_Width - 300) / 2, 750, 300, 50);
             base.SetAdRectangle();
         }
 
@@ -410,7 +410,7 @@ namespace Toy_Blast
         }
         private void UpdateBackground()
         {
-            int[] array = new int[64]
+            int[] levels_per_background = new int[64]
         {
             25,
             30,
@@ -477,15 +477,15 @@ namespace Toy_Blast
             11,
             23
         };
-            int num = 0;
-            for (int i = 0; i < array.Length; i++)
+            int level_total = 0;
+            for (int i = 0; i < levels_per_background.Length; i++)
             {
-                if (levelNumber <= num)
+                if (levelNumber <= level_total)
                 {
                     Load_BackGround("Background.jpg");
                     break;
                 }
-                num += array[i];
+                level_total += levels_per_background[i];
             }
             calCulateLevel = levelNumber - (worldNumber - 1) * 48;
         }
@@ -661,7 +661,7 @@ namespace Toy_Blast
                 }
                 for (int i = 0; i < items_to_shoot.Count; i++)
                 {
-                    if (items_to_shoot[i].comlpete.is_finished)
+                    if (items_to_shoot[i].complete.is_finished)
                     {
                         screenManager.tweenManager.killTarget(items_to_shoot[i]._position);
                         _Bubble_matrix[items_to_shoot[i].row, items_to_shoot[i].col] = true;
@@ -828,36 +828,36 @@ namespace Toy_Blast
             _star_xy[1] = new Point(350, 96);
             _star_xy[2] = new Point(447, 100);
             moves_bonus_position = Vector2(Device_Width / 2, Device_Height / 2);
-            float x1 = 170f + (HorizontalGem - 85 * _list_of_target.Count) / 2;
-            float temp_gap = 65;
+            float target_x = 170f + (300 - 85 * _list_of_target.Count) / 2;
+            float target_gap = 65;
             if (_list_of_target.Count == 4)
             {
-                x1 = x1 + 30f;
-                temp_gap = 60;
+                target_x = target_x + 30f;
+                target_gap = 60;
             }
             else if (_list_of_target.Count == 3)
             {
-                x1 = x1 + 12.5f;
+                target_x = target_x + 12.5f;
             }
             else if (_list_of_target.Count == 1)
             {
-                x1 = x1 - 15;
+                target_x = target_x - 15;
             }
             for (int i = 0; i < _list_of_target.Count; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        _list_of_target[i].position = Vector2(x1 + 0f * temp_gap, 42.5f);
+                        _list_of_target[i].position = Vector2(target_x + 0f * target_gap, 42.5f);
                         break;
                     case 1:
-                        _list_of_target[i].position = Vector2(x1 + 1f * temp_gap, 42.5f);
+                        _list_of_target[i].position = Vector2(target_x + 1f * target_gap, 42.5f);
                         break;
                     case 2:
-                        _list_of_target[i].position = Vector2(x1 + 2f * temp_gap, 42.5f);
+                        _list_of_target[i].position = Vector2(target_x + 2f * target_gap, 42.5f);
                         break;
                     case 3:
-                        _list_of_target[i].position = Vector2(x1 + 3f * temp_gap, 42.5f);
+                        _list_of_target[i].position = Vector2(target_x + 3f * target_gap, 42.5f);
                         break;
                 }
             }

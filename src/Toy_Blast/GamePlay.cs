@@ -120,7 +120,7 @@ namespace Toy_Blast
             SplashScreen.progressvalue++;
             SplashScreen.progressvalue++;
             SplashScreen.progressvalue++;
-            SplashScreen.progressvalue = GamePlay.SimpleGem;
+            SplashScreen.progressvalue = 100;
         }
 
 
@@ -385,7 +385,7 @@ namespace Toy_Blast
 
         bool is_cube_color_change = false;
 
-        OnComlpete _no_match_callback;
+        OnComplete _no_match_callback;
         bool isReinitializeMethod = false;
         #endregion
 

@@ -17,7 +17,7 @@ namespace Toy_Blast
         int row, col;
         bool[] filled;
         TweenTexture2D _image;
-        OnComlpete _complete = new OnComlpete();
+        OnComplete _complete = new OnComplete();
         bool is_spinning;
 
         public Rotor(int _row, int _col, int leaves)

@@ -10,7 +10,7 @@ namespace Toy_Blast
     class Tick : StaticThing
     {
         TweenTexture2D tick;
-        OnComlpete comlpete;
+        OnComplete complete;
         public int position;
         public Tick(int index)
         {
@@ -23,7 +23,7 @@ namespace Toy_Blast
             // tween texture add
             tick = new TweenAccesors.TweenTexture2D(GamePlay.Instance._assets[9], new Vector2(240, 400), new Vector2(0, 0), 0, Color.White);
 
-            comlpete = new OnComlpete();
+            complete = new OnComplete();
             Timeline.createSequence()
                 .beginSequence()                  
                 .push(Tween.to(tick, 3, 0.6f)
@@ -39,15 +39,15 @@ namespace Toy_Blast
                 .end()
                 .end()
                 .start(ScreenManager._instance.tweenManager)
-                .setCallback(comlpete);
+                .setCallback(complete);
         }
 
         public void Update(int indexToRemove)
         {
-            if (comlpete.is_finished)
+            if (complete.is_finished)
             {
                 AudioManager.PlaySound("special");
-                comlpete.is_finished = false;
+                complete.is_finished = false;
                 // animation added
                 GamePlay.Instance._listOfSpineAnimations.Add(new SpineAnimation(tick.getPosition(), "danxiao_remove_1", "danxiao_remove_1"));
                 ScreenManager._instance.tweenManager.killTarget(tick);

@@ -1,5 +1,5 @@
 // Stand-in for the TweenEngine library: the interfaces, callback base and easing equations,
-// written from the game's call sites (src/TweenAccesors, Merge_Power_Action.OnComlpete).
+// written from the game's call sites (src/TweenAccesors, Merge_Power_Action.OnComplete).
 using System;
 
 namespace TweenEngine

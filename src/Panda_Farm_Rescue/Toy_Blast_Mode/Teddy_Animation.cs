@@ -12,7 +12,7 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode
     {
         TweenObject position;
         Vector2 box_position;
-        OnComlpete onComplete;
+        OnComplete onComplete;
         int Row;
         int Col;
         public Teddy_Animation(int _row,int _col)
@@ -25,7 +25,7 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode
             Row = _row + 1;
             box_position = new Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + (_row+1) * GamePlay.imageHeight + GamePlay.imageHeight / 2);
 
-            onComplete = new OnComlpete();
+            onComplete = new OnComplete();
             Tween.to(position, 1, 0.5f).targetRelative(GamePlay.imageHeight).ease(TweenEquations.easeInBack).start(GamePlay.Instance.screenManager.tweenManager).setCallback(onComplete);
 
         }

@@ -129,18 +129,18 @@ namespace Toy_Blast.Code_Files
             spriteBatch.Draw(LevelPage.Instance._textures[22], new Vector2(400, 23), Color.White);
             // These arrays run parallel to product_ids: label, price, then product, all at the
             // same index.
-            string[] price_text = { "1000", "2500", "5500", "12000", "25000", "60000","Remove Ads" };
+            string[] label_text = { "1000", "2500", "5500", "12000", "25000", "60000","Remove Ads" };
             string[] price = { "0.99", "1.99", "3.99", "7.99", "14.99", "29.99", "1.99" };
-            for (int i = 0; i < price_text.Length; i++)
+            for (int i = 0; i < label_text.Length; i++)
             {
-                if (i==price_text.Length-1)
+                if (i==label_text.Length-1)
                 {
                     if (AdManager.is_enable_ads)
                     {
                         spriteBatch.Draw(LevelPage.Instance._textures[25], new Vector2((Device_Width - LevelPage.Instance._textures[25].Width) / 2, 105 + i * 90), Color.White);
                         // Centres the half-scale label in a 100-pixel slot. A measured width of 60
                         // gives 110 + 0.5·40/2 = 120.
-                        spriteBatch.DrawString(gameFont, price_text[i], new Vector2(110 + 0.5f * (100 - gameFont.MeasureString(price_text[i]).X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65, 255), 0, new Vector2(0,0),0.5f, SpriteEffects.None, 0);
+                        spriteBatch.DrawString(gameFont, label_text[i], new Vector2(110 + 0.5f * (100 - gameFont.MeasureString(label_text[i]).X) / 2, 130 + i * 90), ColorUpdate(133, 88, 65, 255), 0, new Vector2(0,0),0.5f, SpriteEffects.None, 0);
                         spriteBatch.Draw(LevelPage.Instance._textures[24], new Vector2(305, 113 + i * 90), Color.White);
                             // The "$" and the price share one centring offset based on the price's
                             // width at 0.55 scale. The "$" sits 23 pixels to the left of the price
@@ -159,7 +159,7 @@ namespace Toy_Blast.Code_Files
                     {
                         spriteBatch.Draw(LevelPage.Instance._textures[26], new Vector2(228, 117 + i * 90), Color.White);
                     }
-                spriteBatch.DrawString(gameFont, price_text[i], new Vector2(125 + 0.5f * (100 - gameFont.MeasureString(price_text[i]).X) / 2, 130 + i*90), ColorUpdate(133, 88, 65, 255), 0, new Vector2(0, 0), 0.5f, SpriteEffects.None, 0);
+                spriteBatch.DrawString(gameFont, label_text[i], new Vector2(125 + 0.5f * (100 - gameFont.MeasureString(label_text[i]).X) / 2, 130 + i*90), ColorUpdate(133, 88, 65, 255), 0, new Vector2(0, 0), 0.5f, SpriteEffects.None, 0);
                 spriteBatch.Draw(LevelPage.Instance._textures[24], new Vector2(305, 113+ i*90), Color.White);
                     spriteBatch.DrawString(shop_font, "$", new Vector2(292 + (LevelPage.Instance._textures[24].Width - 0.55f * shop_font.MeasureString(price[i]).Width) / 2, 128 + i * 90), Color.White, 0, new Vector2(0, 0), 0.55f, SpriteEffects.None, 0);
                     spriteBatch.DrawString(shop_font, price[i], new Vector2(315 + (LevelPage.Instance._textures[24].Width - 0.55f * shop_font.MeasureString(price[i]).Width) / 2, 128 + i * 90), Color.White, 0, new Vector2(0, 0), 0.55f, SpriteEffects.None, 0);

@@ -73,7 +73,7 @@ namespace Toy_Blast.Code_Files
                     {
                         if (GamePlay._matrix[i, j].Contains("Move_Block"))     //matrix whchi contain simple block(yellow,red,blue,green)
                         {
-                            if (GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1].ToString() == color && !GamePlay.Instance.NotInMatchedBlocks(i, j))              //fetching a final_close with yellow,red,blue ,green
+                            if (GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1].ToString() == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))              //fetching a final_close with yellow,red,blue ,green
                             {
                                 GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));                  // store color element oin matched color in list.
 
@@ -94,7 +94,7 @@ namespace Toy_Blast.Code_Files
                         {
                             if (GamePlay._matrix[i, j].Contains("Move_Block"))     //matrix whchi contain simple block(yellow,red,blue,green)
                             {
-                                if (GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1].ToString() == color && !GamePlay.Instance.NotInMatchedBlocks(i, j))              //fetching a final_close with yellow,red,blue ,green
+                                if (GamePlay._matrix[i, j][GamePlay._matrix[i, j].Length - 1].ToString() == color && !GamePlay.Instance.IsInMatchedBlocks(i, j))              //fetching a final_close with yellow,red,blue ,green
                                 {
                                     GamePlay.Instance._listOfMatchedBlock.Add(new Block(i, j, "Color_Blast"));                  // store color element oin matched color in list.
 
@@ -213,8 +213,7 @@ namespace Toy_Blast.Code_Files
         public void Draw(SpriteBatch spriteBatch)
         {
             string image_name = GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + color].image_name;
-            int _asset_no = 13;
-            spriteBatch.Draw(GamePlay.Instance._assets[_asset_no], position, GamePlay._sprites[image_name]._source, Color.White * transparent, GamePlay._sprites[image_name].angle, GamePlay._sprites[image_name].center, 0.8f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0f);
+            spriteBatch.Draw(GamePlay.Instance._assets[13], position, GamePlay._sprites[image_name]._source, Color.White * transparent, GamePlay._sprites[image_name].angle, GamePlay._sprites[image_name].center, 0.8f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0f);
 
             for (int i = 0; i < _list_of_shooting_point.Count; i++)
             {

@@ -18,7 +18,7 @@ namespace Toy_Blast.Code_Files
         TweenTexture2D _rocket;
         string _action;
         int action_count;
-        OnComlpete _complete;
+        OnComplete _complete;
         int block_index;
         bool checkForCollect;
         public Merge_Power_Action(int _row,int _col,string _action_name,string image_name = "",int _block_index = -1,bool _canCheckForCollect = false)
@@ -29,7 +29,7 @@ namespace Toy_Blast.Code_Files
             _action = _action_name;
 
             checkForCollect = _canCheckForCollect;
-            _complete = new OnComlpete();
+            _complete = new OnComplete();
             switch(_action_name)
             {
                 case "Big_Bomb_Blast":
@@ -177,7 +177,7 @@ namespace Toy_Blast.Code_Files
            
         }
     }
-    public class OnComlpete : TweenCallback
+    public class OnComplete : TweenCallback
     {
         public bool is_finished = false;
         public override void onEvent(int type, IBaseTween source)

@@ -67,8 +67,8 @@ namespace Toy_Blast.Code_Files
                 //to check if there is a new index is created or not;
                 if (matrix_index == "")
                 {
-                    bool specific_index = false;
-                    matrix_index = ReturnIndex(_current_col,out specific_index);
+                    bool is_specific = false;
+                    matrix_index = ReturnIndex(_current_col,out is_specific);
                     if (matrix_index.Contains("Block_Bmb"))
                     {
                         matrix_index = "Move_Block_Bmb" + GamePlay.Instance._initial_indexes[MainPage.ran.Next(0,GamePlay.Instance._initial_indexes.Count)];
@@ -78,7 +78,7 @@ namespace Toy_Blast.Code_Files
                     {
                         matrix_index = "Move_Hat" + GamePlay.Instance._initial_indexes[MainPage.ran.Next(0, GamePlay.Instance._initial_indexes.Count)];
                     }
-                    else if (matrix_index.Contains("Jar") && !specific_index)
+                    else if (matrix_index.Contains("Jar") && !is_specific)
                     {
                         matrix_index = "Move_Jar" + GamePlay.Instance._initial_indexes[MainPage.ran.Next(0, GamePlay.Instance._initial_indexes.Count)];
                     }
@@ -110,7 +110,7 @@ namespace Toy_Blast.Code_Files
             }
             scale = GamePlay.Instance._image_mapping_data[matrix_index].scale;
 
-           Tween.to(movement, 2, 0.5f).target(_final_position.X, _final_position.Y).ease(TweenEquations.easeOutBounce).Delay((float)_gap[_current_col]/ 10).start(GamePlay.Instance.screenManager.tweenManager);
+           Tween.to(movement, AllTween.Pos_XY, 0.5f).target(_final_position.X, _final_position.Y).ease(TweenEquations.easeOutBounce).Delay((float)_gap[_current_col]/ 10).start(GamePlay.Instance.screenManager.tweenManager);
 
             isToy = false;
 
@@ -187,9 +187,9 @@ namespace Toy_Blast.Code_Files
 
             if (bomb_block_count != -1)
             {
-                string data = "" + bomb_block_count;
+                string count_text = "" + bomb_block_count;
                 int index = Convert.ToInt32((matrix_index[matrix_index.Length-1]).ToString());
-                spriteBatch.DrawString(GameScreen.gameFont, data, movement.Location + new Vector2(-GamePlay.imageWidth/2 + ((GamePlay.imageWidth - 0.4f * GamePlay.Instance.scale_for_orientation * GameScreen.gameFont.MeasureString(data).X)/2), -GamePlay.imageHeight / 2 + (GamePlay.imageHeight - 0.4f * GamePlay.Instance.scale_for_orientation* GameScreen.gameFont.MeasureString(data).Y)/2 + 10 * GamePlay.Instance.scale_for_orientation), GamePlay.Instance._timer_bomb_moves_color_actual[index - 1], 0, new Vector2(0, 0), 0.4f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0);
+                spriteBatch.DrawString(GameScreen.gameFont, count_text, movement.Location + new Vector2(-GamePlay.imageWidth/2 + ((GamePlay.imageWidth - 0.4f * GamePlay.Instance.scale_for_orientation * GameScreen.gameFont.MeasureString(count_text).X)/2), -GamePlay.imageHeight / 2 + (GamePlay.imageHeight - 0.4f * GamePlay.Instance.scale_for_orientation* GameScreen.gameFont.MeasureString(count_text).Y)/2 + 10 * GamePlay.Instance.scale_for_orientation), GamePlay.Instance._timer_bomb_moves_color_actual[index - 1], 0, new Vector2(0, 0), 0.4f * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0);
             }
         }
 
@@ -200,9 +200,9 @@ namespace Toy_Blast.Code_Files
             if (GamePlay.Instance.specific_colmun_element.ContainsKey(specific_column))
             {
                 List<string> list_of_element = GamePlay.Instance.specific_colmun_element[specific_column];
-                string temp = list_of_element[MainPage.ran.Next(0,list_of_element.Count)];
+                string element = list_of_element[MainPage.ran.Next(0,list_of_element.Count)];
                 is_specific = true;
-                return temp;
+                return element;
             }
             //select main colors
             string index = GamePlay.Instance._random_indexes[MainPage.ran.Next(0, GamePlay.Instance._random_indexes.Count)];

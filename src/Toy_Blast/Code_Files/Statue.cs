@@ -68,8 +68,8 @@ namespace Toy_Blast.Code_Files
 
         internal void Draw(SpriteBatch spriteBatch)
         {
-            string index = GamePlay.Instance._image_mapping_data[current_index].image_name;
-            spriteBatch.Draw(GamePlay.Instance._assets[13], position + new Vector2(0,5) , GamePlay._sprites[index]._source, Color.White, GamePlay._sprites[index].angle, GamePlay._sprites[index].center, 0.6f,SpriteEffects.None, 0);
+            string image_name = GamePlay.Instance._image_mapping_data[current_index].image_name;
+            spriteBatch.Draw(GamePlay.Instance._assets[13], position + new Vector2(0,5) , GamePlay._sprites[image_name]._source, Color.White, GamePlay._sprites[image_name].angle, GamePlay._sprites[image_name].center, 0.6f,SpriteEffects.None, 0);
         }
     }
 }

@@ -195,14 +195,14 @@ namespace Toy_Blast.Code_Files
                 case "Move_Hat4":
                 case "Move_Hat5":
                 case "Move_Hat6":
-                    int n = Convert.ToInt32(matrix_value[matrix_value.Length - 1].ToString()) - 1;
+                    int color_index = Convert.ToInt32(matrix_value[matrix_value.Length - 1].ToString()) - 1;
                     _particleEffect = ParticleEffect2DFactory.Initialize(12, 1000)
                                .SetMaxParticleSpeed(7)
                                .SetScaleRange(new Point(60, 62))
                                .SetEmitAmount(12)
                                .SetEmissionPattern(new CircleEmissionPattern(8))
-                               .AddTexture(GamePlay.Instance._particle[25 + (2 * n)])
-                               .AddTexture(GamePlay.Instance._particle[26 + (2 * n)])
+                               .AddTexture(GamePlay.Instance._particle[25 + (2 * color_index)])
+                               .AddTexture(GamePlay.Instance._particle[26 + (2 * color_index)])
                                .AddModifier(new AlphaAgeTransform())
                                .AddModifier(new DirectionalPull { Gravity = new Vector2(0, 10f) })
                                .Create();

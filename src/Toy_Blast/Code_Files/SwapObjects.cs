@@ -71,7 +71,7 @@ namespace Toy_Blast.Code_Files
             _swap_matrix_index = GamePlay._matrix[_swap_row, _swap_col];
             GamePlay._matrix[_current_row, _current_col] = "Blank";
             GamePlay._matrix[_swap_row, _swap_col] = "Blank";
-            GamePlay.Instance.UpdateTween(_movement, 2, 1f, _final);
+            GamePlay.Instance.UpdateTween(_movement, AllTween.Pos_XY, 1f, _final);
         }
 
         void Initialize()

@@ -40,10 +40,10 @@ namespace Panda_Farm_Rescue.Toy_Blast_Mode.Fixed_Items
             }
             else if(Matrix_value == "")
                {
-                int total_coins = -1;
-                if (GamePlay.Instance.ResourcesToCollect("Fixed_Coin_Four", out total_coins))
+                int target_index = -1;
+                if (GamePlay.Instance.ResourcesToCollect("Fixed_Coin_Four", out target_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(Image.getPosition(), total_coins, 5, "fly_coin_1", 0.35f));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(Image.getPosition(), target_index, 5, "fly_coin_1", 0.35f));
                 }
                 GamePlay._matrix[Row, Col] = "Blank";
                 GamePlay.Instance._list_of_fixed_items.RemoveAt(remove_element);

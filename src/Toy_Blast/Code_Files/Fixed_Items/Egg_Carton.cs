@@ -21,7 +21,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
     {
 
         List<SingleEgg> _list_of_target = new List<SingleEgg>();
-        int _generated_ball;
+        int _generated_eggs;
         bool is_egg_generated;
         public Egg_Carton(int _row, int _col, string _matrix_value)
         {
@@ -135,9 +135,9 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                     {
                         GamePlay.Instance.screenManager.tweenManager.killTarget(_list_of_target[i]._image);
                         GamePlay._matrix[_list_of_target[i].row, _list_of_target[i].col] = "Move_Easter_Egg";
-                        _generated_ball++;
+                        _generated_eggs++;
                     }
-                    if (_generated_ball == 3)
+                    if (_generated_eggs == 3)
                     {
                         is_egg_generated = false;
                         _list_of_target[0]._image.setPosition(Fixed_position.X - 10, Fixed_position.Y + 4);
@@ -166,16 +166,16 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         public void Egg_Code()
         {
             is_egg_generated = true;
-            _generated_ball = 0;
+            _generated_eggs = 0;
             Generate_Eggs();
             // With no cell to aim at, the carton has no work this move and keeps its eggs.
-            if (_generated_ball == 0)
+            if (_generated_eggs == 0)
             {
                 is_egg_generated = false;
                 GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
                 return;
             }
-            _generated_ball = 0;
+            _generated_eggs = 0;
             for (int i = 0; i < _list_of_target.Count; i++)
             {
               Timeline.createSequence().beginParallel().push(Tween.to(_list_of_target[i]._image, ImageTween.ScaleXY, 1).ease(TweenEquations.easeNone).target(0.8f, 0.8f)).beginSequence()
@@ -188,16 +188,16 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public void Generate_Eggs()
         {
-            if (_generated_ball < 3 && GamePlay.AnyCell(GamePlay.Instance.CheckSimpleBlock))
+            if (_generated_eggs < 3 && GamePlay.AnyCell(GamePlay.Instance.CheckSimpleBlock))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);
 
                 if (GamePlay.Instance.CheckSimpleBlock(row, col))
                 {
-                    _list_of_target[_generated_ball].row = row;
-                    _list_of_target[_generated_ball].col = col;
-                    _generated_ball++;
+                    _list_of_target[_generated_eggs].row = row;
+                    _list_of_target[_generated_eggs].col = col;
+                    _generated_eggs++;
                 }
 
                 this.Generate_Eggs();

@@ -120,8 +120,8 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public Rectangle Rectangle(int x, int y, int width, int height)
         {
-            rect.X = (int)(x );
-            rect.Y = (int)(y );
+            rect.X = x;
+            rect.Y = y;
             rect.Width = width;
             rect.Height = height;
             return rect;

@@ -188,7 +188,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
     class Bubble_Shoot
     {
         public TweenAccesors.TweenObject _position;
-        public OnComlpete comlpete;
+        public OnComplete complete;
         public int row;
         public int col;
     }
