@@ -6,7 +6,7 @@ using Plugin.CurrentActivity;
 [Application(Debuggable = false)]
 public class MainApplication : Application
 {
-    public MainApplication(IntPtr handle, JniHandleOwnership transer) : base(handle, transer)
+    public MainApplication(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
     {
     }
 

@@ -89,8 +89,7 @@ namespace DBHelper
             {
                 // ToList runs the query before the using block closes the connection, so the
                 // returned collection is a detached snapshot and changing it writes nothing back.
-                var player = new ObservableCollection<tblScore>(dbConn.Table<tblScore>().ToList());
-                return player;
+                return new ObservableCollection<tblScore>(dbConn.Table<tblScore>().ToList());
             }
         }
 
@@ -102,12 +101,12 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
+                if (existingRow != null)
                 {
-                    existingconact.Level = levelNumber;
+                    existingRow.Level = levelNumber;
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -120,13 +119,13 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
+                if (existingRow != null)
                 {
-                    existingconact.Level = levelNumber;
-                    existingconact.TotalCoin = totalCoins;
+                    existingRow.Level = levelNumber;
+                    existingRow.TotalCoin = totalCoins;
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -142,36 +141,36 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + 2).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + 2).FirstOrDefault();
+                if (existingRow != null)
                 {
                     // Index order fixes the column mapping: count 0 goes to Language, 1 to Launch,
                     // 2 to Music, 3 to Review and 4 to Sound. UpdatePowerInfo uses the same
                     // mapping.
-                    existingconact.Language = MainPage._power_count[0].ToString();
-                    existingconact.Launch = MainPage._power_count[1].ToString();
-                    existingconact.Music = MainPage._power_count[2].ToString();
-                    existingconact.Review = MainPage._power_count[3].ToString();
-                    existingconact.Sound = MainPage._power_count[4].ToString();
-                    existingconact.TotalCoin = MainPage.TotalCoins.ToString();
+                    existingRow.Language = MainPage._power_count[0].ToString();
+                    existingRow.Launch = MainPage._power_count[1].ToString();
+                    existingRow.Music = MainPage._power_count[2].ToString();
+                    existingRow.Review = MainPage._power_count[3].ToString();
+                    existingRow.Sound = MainPage._power_count[4].ToString();
+                    existingRow.TotalCoin = MainPage.TotalCoins.ToString();
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
 
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + 3).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + 3).FirstOrDefault();
+                if (existingRow != null)
                 {
                     // Only three counts are written to row 3, so its Review, Sound and TotalCoin
                     // keep their stored values.
-                    existingconact.Language = LevelPage.Instance._power_count[0].ToString();
-                    existingconact.Launch = LevelPage.Instance._power_count[1].ToString();
-                    existingconact.Music = LevelPage.Instance._power_count[2].ToString();
+                    existingRow.Language = LevelPage.Instance._power_count[0].ToString();
+                    existingRow.Launch = LevelPage.Instance._power_count[1].ToString();
+                    existingRow.Music = LevelPage.Instance._power_count[2].ToString();
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -188,55 +187,55 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
+                if (existingRow != null)
                 {
                     switch (power_number)
                     {
                         case 0:
-                            existingconact.Language = updatedValue;
+                            existingRow.Language = updatedValue;
                             if(id == 2)
                             {
-                                existingconact.TotalCoin = _totalCoins;
+                                existingRow.TotalCoin = _totalCoins;
                             }
                             break;
                         case 1:
-                            existingconact.Launch = updatedValue;
+                            existingRow.Launch = updatedValue;
                             if (id == 2)
                             {
-                                existingconact.TotalCoin = _totalCoins;
+                                existingRow.TotalCoin = _totalCoins;
                             }
                             break;
                         case 2:
-                            existingconact.Music = updatedValue;
+                            existingRow.Music = updatedValue;
                             if (id == 2)
                             {
-                                existingconact.TotalCoin = _totalCoins;
+                                existingRow.TotalCoin = _totalCoins;
                             }
                             break;
                         case 3:
-                            existingconact.Review = updatedValue;
+                            existingRow.Review = updatedValue;
                             if (id == 2)
                             {
-                                existingconact.TotalCoin = _totalCoins;
+                                existingRow.TotalCoin = _totalCoins;
                             }
                             break;
                         case 4:
-                            existingconact.Sound = updatedValue;
+                            existingRow.Sound = updatedValue;
                             if (id == 2)
                             {
-                                existingconact.TotalCoin = _totalCoins;
+                                existingRow.TotalCoin = _totalCoins;
                             }
                             break;
                         case 5:
-                            existingconact.TotalCoin = updatedValue;
+                            existingRow.TotalCoin = updatedValue;
                             break;
                         default:
                             break;
                     }
 
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -249,18 +248,18 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + 3).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + 3).FirstOrDefault();
+                if (existingRow != null)
                 {
-                    existingconact.Language = "1";
-                    existingconact.Launch = "1";
-                    existingconact.Music = "1";
-                    existingconact.Review = "1";
-                    existingconact.Sound = "1";
-                    existingconact.TotalCoin = "1";
+                    existingRow.Language = "1";
+                    existingRow.Launch = "1";
+                    existingRow.Music = "1";
+                    existingRow.Review = "1";
+                    existingRow.Sound = "1";
+                    existingRow.TotalCoin = "1";
 
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -274,29 +273,29 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + 1).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + 1).FirstOrDefault();
+                if (existingRow != null)
                 {
                     switch (infoToUpdate)
                     {
                         case 0:
-                            existingconact.Sound = updatedValue;
+                            existingRow.Sound = updatedValue;
                             break;
                         case 1:
-                            existingconact.Music = updatedValue;
+                            existingRow.Music = updatedValue;
                             break;
                         case 3:
-                            existingconact.Review = updatedValue;
+                            existingRow.Review = updatedValue;
                             break;
                         case 4:
-                            existingconact.Launch = updatedValue;
+                            existingRow.Launch = updatedValue;
                             break;
                         default:
                             break;
                     }
 
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -310,18 +309,18 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + id).FirstOrDefault();
+                if (existingRow != null)
                 {
-                    existingconact.Language = GamePower1;
-                    existingconact.Launch = GamePower2;
-                    existingconact.Music = GamePower3;
-                    existingconact.Review = GamePower4;
-                    existingconact.Sound = GamePower5;
-                    existingconact.TotalCoin = TotalCoins;
+                    existingRow.Language = GamePower1;
+                    existingRow.Launch = GamePower2;
+                    existingRow.Music = GamePower3;
+                    existingRow.Review = GamePower4;
+                    existingRow.Sound = GamePower5;
+                    existingRow.TotalCoin = TotalCoins;
                 }
                 dbConn.RunInTransaction(() => {
-                    dbConn.Update(existingconact);
+                    dbConn.Update(existingRow);
                 });
             }
         }
@@ -334,16 +333,16 @@ namespace DBHelper
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblScore>("select * from tblScore where ID =" + 1).FirstOrDefault();
-                if(existingconact != null)
+                var existingRow = dbConn.Query<tblScore>("select * from tblScore where ID =" + 1).FirstOrDefault();
+                if(existingRow != null)
                 {
-                    existingconact.Level = MaxMainLevel;
-                    existingconact.Sound = SoundValue;
-                    existingconact.Music = MusicValue;
-                    existingconact.Review = ReviewStatus;
+                    existingRow.Level = MaxMainLevel;
+                    existingRow.Sound = SoundValue;
+                    existingRow.Music = MusicValue;
+                    existingRow.Review = ReviewStatus;
 
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -354,8 +353,7 @@ namespace DBHelper
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
                 // Same snapshot behaviour as ReadModeInformation, here over every level row.
-                var player = new ObservableCollection<tblStar>(dbConn.Table<tblStar>().ToList());
-                return player;
+                return new ObservableCollection<tblStar>(dbConn.Table<tblStar>().ToList());
             }
         }
 
@@ -372,20 +370,20 @@ namespace DBHelper
             {
                 // Level is matched as a bound string parameter, so "5" and "05" are different
                 // levels.
-                var existingconact = dbConn.Query<tblStar>("select * from tblStar where Level = ?", levelNumber).FirstOrDefault();
-                if(existingconact != null)
+                var existingRow = dbConn.Query<tblStar>("select * from tblStar where Level = ?", levelNumber).FirstOrDefault();
+                if(existingRow != null)
                 {
-                    existingconact.Level = levelNumber;
-                    if(Convert.ToInt32(existingconact.Star) < Convert.ToInt32(Star))
+                    existingRow.Level = levelNumber;
+                    if(Convert.ToInt32(existingRow.Star) < Convert.ToInt32(Star))
                     {
-                        existingconact.Star = Star;
+                        existingRow.Star = Star;
                     }
-                    if (Convert.ToInt32(existingconact.Score) < Convert.ToInt32(Score))
+                    if (Convert.ToInt32(existingRow.Score) < Convert.ToInt32(Score))
                     {
-                        existingconact.Score = Score;
+                        existingRow.Score = Score;
                     }
                     dbConn.RunInTransaction(() => {
-                        dbConn.Update(existingconact);
+                        dbConn.Update(existingRow);
                     });
                 }
             }
@@ -398,24 +396,24 @@ namespace DBHelper
         /// Adds one level row with its Id taken from AutoIncrement, so inserting the same level
         /// twice gives two rows.
         /// </summary>
-        public void Insert(tblStar newcontact)
+        public void Insert(tblStar levelRow)
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
                 dbConn.RunInTransaction(() => {
-                    dbConn.Insert(newcontact);
+                    dbConn.Insert(levelRow);
                 });
             }
         }
 
-        public void InsertMultipleRows(List<tblStar> newcontacts)
+        public void InsertMultipleRows(List<tblStar> levelRows)
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
                 // One transaction covers the whole list, so if any insert throws, RunInTransaction
                 // rolls back the rows already added.
                 dbConn.RunInTransaction(() => {
-                    dbConn.InsertAll(newcontacts);
+                    dbConn.InsertAll(levelRows);
                 });
             }
         }
@@ -438,15 +436,15 @@ namespace DBHelper
         /// <summary>
         /// Removes a tblStar row by its Id, not by level number. An unknown Id does nothing.
         /// </summary>
-        public void DeleteContact(int Id)
+        public void DeleteLevelInfo(int Id)
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {
-                var existingconact = dbConn.Query<tblStar>("select * from tblStar where Id =" + Id).FirstOrDefault();
-                if (existingconact != null)
+                var existingRow = dbConn.Query<tblStar>("select * from tblStar where Id =" + Id).FirstOrDefault();
+                if (existingRow != null)
                 {
                     dbConn.RunInTransaction(() => {
-                        dbConn.Delete(existingconact);
+                        dbConn.Delete(existingRow);
                     });
                 }
 
@@ -457,7 +455,7 @@ namespace DBHelper
         /// Empties tblStar by dropping and recreating it, which erases every level's stars and
         /// scores. tblScore rows are untouched.
         /// </summary>
-        public void DeleteAllContact()
+        public void DeleteAllLevelInfo()
         {
             using (var dbConn = new SQLiteConnection(DB_PATH))
             {

@@ -17,7 +17,7 @@ namespace Penguin_Rescue
 		public Skeleton skeleton;
 		Vector2 _realPos;
 
-		public int _dafaultIndex;
+		public int _defaultIndex;
 		string _effect_name;
 		int Col;
 		int Row;
@@ -34,7 +34,7 @@ namespace Penguin_Rescue
 
 			_realPos = _pos;
 			_effect_name = effect;
-			_dafaultIndex = 1;
+			_defaultIndex = 1;
 			// Track 0 plays the first animation in the data, looping only when isLoop is set.
 			state.SetAnimation(0, state.Data.SkeletonData.Animations.Items[0], isLoop);
 

@@ -49,11 +49,11 @@ namespace Shared
             // The database is created before the game object is built.
             var databaseHelper = new DatabaseHelperClass();
             databaseHelper.CreateDatabase();
-            var g = new Start();
+            var game = new Start();
             // The game exposes its rendering view through its services, and that view becomes the
             // content view before Run starts the loop.
-            SetContentView((View)g.Services.GetService(typeof(View)));
-            g.Run();
+            SetContentView((View)game.Services.GetService(typeof(View)));
+            game.Run();
             Microsoft.AppCenter.AppCenter.Start("YOUR_APPCENTER_APP_SECRET",typeof(Microsoft.AppCenter.Analytics.Analytics));
             Do_full_screen();
         }
@@ -62,12 +62,12 @@ namespace Shared
         {
             // Existing flags are read and kept, and the four hide flags are ORed on top.
             // ImmersiveSticky lets a swipe show the bars briefly before they hide again.
-            int v = (int)Window.DecorView.SystemUiVisibility;
-            v |= (int)SystemUiFlags.LowProfile;
-            v |= (int)SystemUiFlags.Fullscreen;
-            v |= (int)SystemUiFlags.HideNavigation;
-            v |= (int)SystemUiFlags.ImmersiveSticky;
-            Window.DecorView.SystemUiVisibility = (StatusBarVisibility)v;
+            int flags = (int)Window.DecorView.SystemUiVisibility;
+            flags |= (int)SystemUiFlags.LowProfile;
+            flags |= (int)SystemUiFlags.Fullscreen;
+            flags |= (int)SystemUiFlags.HideNavigation;
+            flags |= (int)SystemUiFlags.ImmersiveSticky;
+            Window.DecorView.SystemUiVisibility = (StatusBarVisibility)flags;
         }
         protected override void OnResume()
         {

@@ -185,8 +185,8 @@ namespace Shared
         {
             if (mInterstitialAd.IsLoaded == false)
             {
-                var requestIstitial = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(test_device_id).Build();
-                mInterstitialAd.LoadAd(requestIstitial);
+                var requestInterstitial = new Android.Gms.Ads.AdRequest.Builder().AddTestDevice(test_device_id).Build();
+                mInterstitialAd.LoadAd(requestInterstitial);
             }
         }
 

@@ -179,7 +179,7 @@ namespace Shared
 
         public override void SetAdRectangle()
         {
-            screenManager.adProviderRectangle = new Rectangle(0, 720, 480, 80);
+            screenManager.adProviderRectangle = new Rectangle(0, 720, Device_Width, 80);
             base.SetAdRectangle();
         }
 

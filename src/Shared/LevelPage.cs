@@ -244,8 +244,8 @@ namespace Shared
                 Rectangle button = LevelButton(level);
                 bool locked = level > MainPage.LevelNumber;
                 spriteBatch.Draw(_textures[locked ? 7 : 6], button, level == won_level ? Color.Yellow : Color.White);
-                string text = level.ToString();
-                spriteBatch.DrawString(gameFont, text, Vector2(button.Center.X - gameFont.MeasureString(text).X / 2, button.Center.Y - gameFont.MeasureString(text).Y / 2), locked ? Color.Gray : Color.White);
+                string label = level.ToString();
+                spriteBatch.DrawString(gameFont, label, Vector2(button.Center.X - gameFont.MeasureString(label).X / 2, button.Center.Y - gameFont.MeasureString(label).Y / 2), locked ? Color.Gray : Color.White);
                 for (int s = 0; s < MainPage.Instance.adventure_starList_[level - 1]; s++)
                 {
                     spriteBatch.Draw(star[0], Rectangle(button.X + s * 27, button.Bottom + 2, 24, 24), Color.White);

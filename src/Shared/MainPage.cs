@@ -52,7 +52,7 @@ namespace Shared
         private bool initialize_spine;
         private SpineAnimation logo;
         private enum Sound { On = 0, Off = 1 };
-        private OnComlpete onComlpete;
+        private OnComplete onComplete;
 
         private MainPage()
         {
@@ -142,11 +142,11 @@ namespace Shared
             screenManager.tweenManager.killTarget(_play_button);
             _play_button.setPosition(Device_Width / 2, Y_gap + 120);
             _play_button.setScale(1, 1);
-            onComlpete = new OnComlpete();
+            onComplete = new OnComplete();
             Timeline.createSequence().beginSequence()
                 .push(Tween.to(_play_button, (int)TweenAccessors.Texture2D.SCALE, 1).target(.93f, 1.07f).ease(TweenEngine.TweenEquations.easeNone))
                 .push(Tween.to(_play_button, (int)TweenAccessors.Texture2D.SCALE, 1).target(1.07f, 0.93f).ease(TweenEngine.TweenEquations.easeNone))
-                .end().start(screenManager.tweenManager).setCallback(onComlpete);
+                .end().start(screenManager.tweenManager).setCallback(onComplete);
             if (index != -1)
                 ScreenManager.gameScreens.RemoveAt(index);
 
@@ -167,20 +167,20 @@ namespace Shared
                 logo.SetAnimation(0, false);
             }
 
-            if (onComlpete.is_finished)
+            if (onComplete.is_finished)
             {
-                onComlpete.is_finished = false;
+                onComplete.is_finished = false;
                 Timeline.createSequence().beginSequence()
                .push(Tween.to(_play_button, (int)TweenAccessors.Texture2D.SCALE, 1).target(.93f, 1.07f).ease(TweenEngine.TweenEquations.easeNone))
                .push(Tween.to(_play_button, (int)TweenAccessors.Texture2D.SCALE, 1).target(1.07f, 0.93f).ease(TweenEngine.TweenEquations.easeNone))
-               .end().start(screenManager.tweenManager).setCallback(onComlpete);
+               .end().start(screenManager.tweenManager).setCallback(onComplete);
 
             }
             logo.UpdateSlow(gameTime);
             if (IsButtonClicked)
             {
                 IsButtonClicked = false;
-                UpdteButtons(ButtonNumber);
+                UpdateButtons(ButtonNumber);
             }
             while (TouchPanel.IsGestureAvailable)
             {
@@ -288,7 +288,7 @@ namespace Shared
             }
         }
 
-        public void UpdteButtons(int buttonNumber)
+        public void UpdateButtons(int buttonNumber)
         {
             switch (buttonNumber)
             {

@@ -122,7 +122,7 @@ namespace Shared
             if (_tweenObject.Location.Y == 850)
             {
                 screenManager.tweenManager.killTarget(_tweenObject);
-                updtion(clickedButton);
+                DoButtonAction(clickedButton);
                 clickedButton = -1;
             }
             UpdateScale();
@@ -197,9 +197,9 @@ namespace Shared
             }
         }
         
-        public void updtion(int updationValue)
+        public void DoButtonAction(int buttonNumber)
         {
-            switch (updationValue)
+            switch (buttonNumber)
             {
                 case 2:
                     screenManager.swapScreen();

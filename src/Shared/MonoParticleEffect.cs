@@ -69,8 +69,8 @@ namespace Shared
                 case "Move_Block_Crystal4":
                 case "Move_Block_Crystal5":
                 case "Move_Block_Crystal6":
-                    int num = Convert.ToInt32(effect_name[effect_name.Length - 1].ToString())-1;
-                    ParticleBlocks(new MonoGame.Extended.TextureAtlases.TextureRegion2D(Toy_Blast.GamePlay.Instance._particle[num]));
+                    int particle_index = Convert.ToInt32(effect_name[effect_name.Length - 1].ToString())-1;
+                    ParticleBlocks(new MonoGame.Extended.TextureAtlases.TextureRegion2D(Toy_Blast.GamePlay.Instance._particle[particle_index]));
                     break;
             }
             effect.Trigger();

@@ -88,12 +88,11 @@ namespace Shared
         public static volatile bool can_load_reward_video;
 
         // The version check sends this name, and compares this build's number with the one it
-        // gets back. Neither is given anywhere in the code, so these are plain values of our own.
+        // gets back.
         public const string Game_Name = "tile_blast";
         public const int GameVersion = 1;
 
-        // Coins paid for watching a free-coins video. The amount is not given anywhere in the code,
-        // so this is a plain value of our own.
+        // Coins paid for watching a free-coins video.
         private const int free_coin_reward = 50;
 
         // User agent of the version check; any browser-like string does.

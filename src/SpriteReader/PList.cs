@@ -30,9 +30,9 @@ namespace SpriteReader
 		public void Load(string file)
 		{
 			this.Clear();
-			using (StreamReader r = new StreamReader(Shared.Activity1._instance.Assets.Open(file)))
+			using (StreamReader reader = new StreamReader(Shared.Activity1._instance.Assets.Open(file)))
 			{
-				XDocument doc = XDocument.Load(r);
+				XDocument doc = XDocument.Load(reader);
 
 				IEnumerable<XElement> elements = doc.Element("plist").Element("dict").Elements();
 				Parse(this, elements);
@@ -46,22 +46,20 @@ namespace SpriteReader
 			for (int i = 0; i < elements.Count(); i += 2)
 			{
 				XElement key = elements.ElementAt(i);
-				XElement val = elements.ElementAt(i + 1);
+				XElement value = elements.ElementAt(i + 1);
 
-				object value = ParseValue(val);
-				dict[key.Value] = value;
+				dict[key.Value] = ParseValue(value);
 			}
 		}
 
 		List<object> ParseArray(IEnumerable<XElement> elements)
 		{
-			List<object> a = new List<object>();
+			List<object> items = new List<object>();
 			foreach (XElement e in elements)
 			{
-				object o = ParseValue(e);
-				a.Add(o);
+				items.Add(ParseValue(e));
 			}
-			return a;
+			return items;
 		}
 
 		object ParseValue(XElement val)
@@ -82,9 +80,9 @@ namespace SpriteReader
 				case "false":
 					return false;
 				case "dict":
-					PList d = new PList();
-					Parse(d, val.Elements());
-					return d;
+					PList nested = new PList();
+					Parse(nested, val.Elements());
+					return nested;
 				// Any other element name yields an empty string.
 				default:
 					return "";

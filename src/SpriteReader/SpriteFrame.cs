@@ -18,12 +18,12 @@ namespace SpriteReader
 		public SpriteFrame(Rectangle _rect, bool isRotated, bool rotateRectangle = false)
 		{
 			_source = _rect;
-			int _x = _source.Width;
-			int _y = _source.Height;
+			int _width = _source.Width;
+			int _height = _source.Height;
 			if (isRotated)
 			{
-				_source.Width = _y;
-				_source.Height = _x;
+				_source.Width = _height;
+				_source.Height = _width;
 				angle = MathHelper.ToRadians(-90);
 			}
 			else
@@ -53,12 +53,12 @@ namespace SpriteReader
 
 				center = new Vector2 (_source.Width / 2f, _source.Height / 2f);
 			} else {
-				int _x = _source.Width;
-				int _y = _source.Height;
+				_width = _source.Width;
+				_height = _source.Height;
 				if (isRotated)
 				{
-					_source.Width = _y;
-					_source.Height = _x;
+					_source.Width = _height;
+					_source.Height = _width;
 					angle = MathHelper.ToRadians(-90);
 				}
 				else

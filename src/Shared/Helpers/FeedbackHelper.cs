@@ -66,8 +66,7 @@ namespace Shared.Helpers
                     _reviewed = false;
                 else
                     _reviewed = true;
-                var storedReview = _reviewed;
-                if (!storedReview)
+                if (!_reviewed)
                 {
                     _launchCount++;
                     if (_launchCount == FIRST_COUNT)
