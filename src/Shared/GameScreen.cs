@@ -20,7 +20,7 @@ namespace Shared
 
         #endregion constructor
         #region public read only properities
-        bool isTopAd=false, isServerAdd=false, isBottomAd=false,
+        bool isMicrosoftAd=false, isServerAdd=false, isGoogleAd=false,
         isMousePressed=false;
         static SpriteFont font;
         bool isButtonClicked=false;
@@ -77,14 +77,14 @@ namespace Shared
 
         public bool isTopAddAvailable
         {
-            get { return isTopAd; }
-            protected set { isTopAd = value; }
+            get { return isMicrosoftAd; }
+            protected set { isMicrosoftAd = value; }
         }
 
         public bool isBottomAddAvailable
         {
-            get { return isBottomAd; }
-            protected set { isBottomAd = value; }
+            get { return isGoogleAd; }
+            protected set { isGoogleAd = value; }
         }
         /// <summary>
         /// the spritebatch that should be used to draw anything that is added or listed in this games screens
