@@ -118,7 +118,7 @@ namespace Shared
 
 
         }
-        public void Draw(SpriteBatch spriteBatch, Vector2 extra)
+        public void Draw(SpriteBatch spriteBatch, Vector2 offset)
         {
             if (isdraw)
             {
@@ -127,7 +127,7 @@ namespace Shared
                 {
                     star_effect.Draw(spriteBatch); // рисуем  mono_particleEffect
                 }
-                spriteBatch.Draw(LevelPage.star[0], current + extra, null, Color.White, angle, new Vector2(LevelPage.star[0].Width / 2, LevelPage.star[0].Height / 2), scaling, SpriteEffects.None, 0);
+                spriteBatch.Draw(LevelPage.star[0], current + offset, null, Color.White, angle, new Vector2(LevelPage.star[0].Width / 2, LevelPage.star[0].Height / 2), scaling, SpriteEffects.None, 0);
             }
 
 

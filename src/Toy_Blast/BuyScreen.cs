@@ -73,7 +73,7 @@ namespace Toy_Blast
 			delay = 0;
 			// Slides the panel from 300 px above centre to rest over one second, overshooting
 			// slightly on the way.
-			Tween.to(_tween, 1, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
+			Tween.to(_tween, Vector2Accessor.Y, 1f).target(0).ease(_tween.Equation).start(screenManager.tweenManager);
 
 			base.ReInitialize();
 

@@ -23,12 +23,12 @@ namespace Toy_Blast
         #endregion
         #region COMMON FUNCTIONALITY
 
-        public bool ResourcesToCollect(string index, out int _pos)
+        public bool ResourcesToCollect(string targetIndex, out int _pos)
         {
             _pos = -1;
             for (int i = 0; i < GamePlay.Instance._list_of_target.Count; i++)
             {
-                if (index == GamePlay.Instance._list_of_target[i].Index)
+                if (targetIndex == GamePlay.Instance._list_of_target[i].Index)
                 {
                     _pos = i;
                     return true;

@@ -23,7 +23,7 @@ namespace Toy_Blast
             bomb_count = _bomb_count;
             Vector2 final = new Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
             _image = new TweenTexture2D(GamePlay.Instance._assets[13], from, Vector2.One, 0, Color.White, matrix_value);
-            Tween.to(_image, 1, 0.8f).target(final.X, final.Y).ease(TweenEquations.easeInOutBack).start(GamePlay.Instance.screenManager.tweenManager);
+            Tween.to(_image, SpriteAccessor.POS_XY, 0.8f).target(final.X, final.Y).ease(TweenEquations.easeInOutBack).start(GamePlay.Instance.screenManager.tweenManager);
         }
     }
 }

@@ -36,8 +36,7 @@ namespace Toy_Blast
                 {
                     if(GamePlay.Instance.ResourcesToCollect(GamePlay._matrix[_blocks[i].Row,_blocks[i].Col],out _index))
                     {
-                        Collect temp = new Collect(_blocks[i].Row, _blocks[i].Col, _index,_delay,true,true);
-                        GamePlay.Instance._listOfCollect.Add(temp);
+                        GamePlay.Instance._listOfCollect.Add(new Collect(_blocks[i].Row, _blocks[i].Col, _index,_delay,true,true));
                         _delay += 2.5f;
                     }
                 }
@@ -78,11 +77,11 @@ namespace Toy_Blast
                     GamePlay.Instance.Merge_Power_Action(gemType, _row, _col, color);
                     if(gemType== "Move_Cross_Blast")
                         AudioManager.PlayEffect("effect_hyper");
-                    float _del_op = 0.0f;
+                    float _delay = 0.0f;
                     for (int i = 0; i < _tweens_object.Length; i++)
                     {
-                        CheckForCollect(_tweens_object[i]._imageName, _del_op);
-                        _del_op += 2.5f;
+                        CheckForCollect(_tweens_object[i]._imageName, _delay);
+                        _delay += 2.5f;
                     }
                     GamePlay.Instance._listOfSpecialCreate.RemoveAt(remove);
                 }
@@ -98,8 +97,7 @@ namespace Toy_Blast
                         int _index = -1;
                         if (GamePlay.Instance.ResourcesToCollect(gemType, out _index))
                         {
-                            Collect temp = new Collect(_row, _col, _index, 0.0f, false, false);
-                            GamePlay.Instance._listOfCollect.Add(temp);
+                            GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, _index, 0.0f, false, false));
                         }
                         AudioManager.PlaySound("butterfly_glass");
                         GamePlay.Instance._supernova_particle_effects.Add(new Toy_Blast.Code_Files.SuperNova_Particle_Effect(1,_row,_col,new int[] {112,111,110,112,111,110,111,110,112}));
@@ -119,8 +117,6 @@ namespace Toy_Blast
         {
             for(int i=0;i< _tweens_object.Length; i++)
             {
-                string texture_name = GamePlay.Instance._image_mapping_data[_tweens_object[i]._imageName].image_name;
-                int texture_index = GamePlay.Instance._image_mapping_data[_tweens_object[i]._imageName].texture_index;
                 float _scale = GamePlay.Instance._image_mapping_data[_tweens_object[i]._imageName].scale;
                 spriteBatch.Draw(GamePlay.Instance._assets[21], _tweens_object[i].getPosition(),null,Color.White*transparency, 0.0f, new Vector2(GamePlay.Instance._assets[21].Width / 2, GamePlay.Instance._assets[21].Height / 2), _scale*1.425f, SpriteEffects.None, 0);
 
@@ -140,26 +136,23 @@ namespace Toy_Blast
             {
                 if(GamePlay.Instance.ResourcesToCollect("H_V_Blast",out _index))
                 {
-                    Collect temp = new Collect(_row, _col, _index,delay,false,false);
-                    GamePlay.Instance._listOfCollect.Add(temp);
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, _index,delay,false,false));
                 }
             }
             else if(index== "Move_Bomb_Blast")
             {
                 if (GamePlay.Instance.ResourcesToCollect("Move_Bomb_Blast", out _index))
                 {
-                    Collect temp = new Collect(_row, _col, _index,delay, false, false);
-                    GamePlay.Instance._listOfCollect.Add(temp);
+                    GamePlay.Instance._listOfCollect.Add(new Collect(_row, _col, _index,delay, false, false));
                 }
             }
             else if(index.Contains("Color"))
             {
                 if (GamePlay.Instance.ResourcesToCollect("Collect_Color_Blast", out _index))
                 {
-                    int num = Convert.ToInt32(index[index.Length - 1].ToString());
-                    Collect temp = new Collect(final, _index,13,
-                        GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + num].image_name, 0.5f,delay);
-                    GamePlay.Instance._listOfCollect.Add(temp);
+                    int colour = Convert.ToInt32(index[index.Length - 1].ToString());
+                    GamePlay.Instance._listOfCollect.Add(new Collect(final, _index,13,
+                        GamePlay.Instance._image_mapping_data["Move_Color_Blast_" + colour].image_name, 0.5f,delay));
                 }
 
             }

@@ -108,7 +108,7 @@ namespace Toy_Blast
             skeleton = new Skeleton(skeletonData);
         }
 
-        public void Initialize(bool isloop = true)
+        public void Initialize(bool use_default_skin = true)
         {
             skeleton = new Skeleton(skeletonData);
             AnimationStateData animationStateData = new AnimationStateData(skeleton.Data);
@@ -124,7 +124,7 @@ namespace Toy_Blast
             {
                 state.SetAnimation(0, state.Data.SkeletonData.Animations.Items[0], false);
             }
-            if(!isloop)
+            if(!use_default_skin)
             {
                 skeleton.SetSkin(skeletonData.Skins.Items[8]);
             }

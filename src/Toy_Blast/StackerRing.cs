@@ -26,28 +26,28 @@ namespace Toy_Blast
             position = new Vector2(GamePlay.leftGap + (_col + 1) * GamePlay.imageWidth,
                                    GamePlay.upperGap + (_row + 1) * GamePlay.imageHeight);
             current_top_element = 1;
-            float _temp_scale = 0.6f;
-            float _temp_position = position.Y + GamePlay.imageHeight / 2 - 5.0f;
+            float _ring_scale = 0.6f;
+            float _ring_y = position.Y + GamePlay.imageHeight / 2 - 5.0f;
             for (int i=number_of_rings-1;i>=0;i--)
             {
-                _listOfRings.Add(new Ring(i, _temp_scale, new Vector2(position.X,_temp_position)));
-                _temp_scale -= 0.05f;
-                _temp_position -= 10;
+                _listOfRings.Add(new Ring(i, _ring_scale, new Vector2(position.X,_ring_y)));
+                _ring_scale -= 0.05f;
+                _ring_y -= 10;
             }
             _is_adjacent_touch = false;
         }
         public void Draw(SpriteBatch spriteBatch)
         {
-            string texture_name = "";
-            string tween_texture_name = "";
+            string back_texture_name = "";
+            string front_texture_name = "";
             spriteBatch.Draw(GamePlay.Instance._assets[13], position, GamePlay._sprites["Wooden_Box"]._source, 
                 Color.White, GamePlay._sprites["Wooden_Box"].angle, GamePlay._sprites["Wooden_Box"].center, 
                 0.5f* GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0);
             foreach(Ring ring in _listOfRings)
             {
-                texture_name = GamePlay.Instance._blocks_color[ring.ring_color] + "_Back";
-                spriteBatch.Draw(GamePlay.Instance._assets[13], ring._tween.Location, GamePlay._sprites[texture_name]._source,
-                Color.White, GamePlay._sprites[texture_name].angle, GamePlay._sprites[texture_name].center, ring.ring_scale
+                back_texture_name = GamePlay.Instance._blocks_color[ring.ring_color] + "_Back";
+                spriteBatch.Draw(GamePlay.Instance._assets[13], ring._tween.Location, GamePlay._sprites[back_texture_name]._source,
+                Color.White, GamePlay._sprites[back_texture_name].angle, GamePlay._sprites[back_texture_name].center, ring.ring_scale
                 * GamePlay.Instance.scale_for_orientation, SpriteEffects.None, 0);
 
             }
@@ -59,9 +59,9 @@ namespace Toy_Blast
 
             foreach (Ring ring in _listOfRings)
             {
-                tween_texture_name = GamePlay.Instance._blocks_color[ring.ring_color] + "_Front";
-            spriteBatch.Draw(GamePlay.Instance._assets[13], ring._tween.Location, GamePlay._sprites[tween_texture_name]._source,
-                Color.White, GamePlay._sprites[tween_texture_name].angle, GamePlay._sprites[tween_texture_name].center,ring.ring_scale * GamePlay.Instance.scale_for_orientation,
+                front_texture_name = GamePlay.Instance._blocks_color[ring.ring_color] + "_Front";
+            spriteBatch.Draw(GamePlay.Instance._assets[13], ring._tween.Location, GamePlay._sprites[front_texture_name]._source,
+                Color.White, GamePlay._sprites[front_texture_name].angle, GamePlay._sprites[front_texture_name].center,ring.ring_scale * GamePlay.Instance.scale_for_orientation,
                 SpriteEffects.None, 0);
             }
 
@@ -78,9 +78,8 @@ namespace Toy_Blast
                         int _index = -1;
                         if(GamePlay.Instance.ResourcesToCollect("Tube",out _index))
                         {
-                            Collect temp = new Collect(_listOfRings[i]._flying_ring_target,
-                                _index, 13, "Ring_" + GamePlay.Instance._blocks_color[_listOfRings[i].ring_color], _listOfRings[i].ring_scale, 0);
-                            GamePlay.Instance._listOfCollect.Add(temp);
+                            GamePlay.Instance._listOfCollect.Add(new Collect(_listOfRings[i]._flying_ring_target,
+                                _index, 13, "Ring_" + GamePlay.Instance._blocks_color[_listOfRings[i].ring_color], _listOfRings[i].ring_scale, 0));
                         }
                         _listOfRings.RemoveAt(i);
                         i--;
@@ -102,11 +101,11 @@ namespace Toy_Blast
         {
             position = new Vector2(GamePlay.leftGap + (Col + 1) * GamePlay.imageWidth,
                                    GamePlay.upperGap + (Row + 1) * GamePlay.imageHeight);
-            float _temp_position = position.Y + GamePlay.imageHeight / 2 - 5.0f;
+            float _ring_y = position.Y + GamePlay.imageHeight / 2 - 5.0f;
             for (int i = 0; i < _listOfRings.Count; i++)
             {
-                _listOfRings[i]._tween.Location = new Vector2(position.X, _temp_position);
-                _temp_position -= 10;
+                _listOfRings[i]._tween.Location = new Vector2(position.X, _ring_y);
+                _ring_y -= 10;
             }
         }
         public bool CheckForAdjacent(int _row,int _col, string _color = "")
@@ -170,7 +169,7 @@ namespace Toy_Blast
         }
         public void Fly()
         {
-            Tween.to(_tween, 2, 1.0f).ease(_tween.Equation).target(_flying_ring_target.X, _flying_ring_target.Y).start(GamePlay.Instance.screenManager.tweenManager);
+            Tween.to(_tween, Vector2Accessor.XY, 1.0f).ease(_tween.Equation).target(_flying_ring_target.X, _flying_ring_target.Y).start(GamePlay.Instance.screenManager.tweenManager);
         }
     }
 }

@@ -162,9 +162,9 @@ namespace Toy_Blast
             {
                 if (_smoke_positions[len].Z - 0.05f > 0)
                 {
-                    Vector3 temp = _smoke_positions[len];
-                    temp.Z -= 0.05f;
-                    _smoke_positions[len] = temp;
+                    Vector3 smoke = _smoke_positions[len];
+                    smoke.Z -= 0.05f;
+                    _smoke_positions[len] = smoke;
                 }
                 else
                 {
@@ -212,10 +212,10 @@ namespace Toy_Blast
             {
                 for (int len = 0; len < GamePlay.Instance._listOfMatchedBlock.Count; ++len)
                 {
-                    Microsoft.Xna.Framework.Rectangle tempRect = new Microsoft.Xna.Framework.Rectangle(GamePlay.leftGap + GamePlay.Instance._listOfMatchedBlock[len].Col * GamePlay.imageWidth + GamePlay.imageWidth / 2,
+                    Microsoft.Xna.Framework.Rectangle blockRect = new Microsoft.Xna.Framework.Rectangle(GamePlay.leftGap + GamePlay.Instance._listOfMatchedBlock[len].Col * GamePlay.imageWidth + GamePlay.imageWidth / 2,
                     GamePlay.upperGap + GamePlay.Instance._listOfMatchedBlock[len].Row * GamePlay.imageHeight + GamePlay.imageHeight / 2,
                     15, 15);
-                    if (new Microsoft.Xna.Framework.Rectangle((int)current.X, (int)current.Y, 15, 15).Intersects(tempRect))
+                    if (new Microsoft.Xna.Framework.Rectangle((int)current.X, (int)current.Y, 15, 15).Intersects(blockRect))
                     {
                         if (this.rowIndex == GamePlay.Instance._listOfMatchedBlock[len].Row)
                         {
@@ -277,17 +277,17 @@ namespace Toy_Blast
 
         private void CheckForCollect()
         {
-            int _output = -1;
-            if (isCheckForCollect && GamePlay.Instance.ResourcesToCollect("H_V_Blast", out _output))
+            int _resource_index = -1;
+            if (isCheckForCollect && GamePlay.Instance.ResourcesToCollect("H_V_Blast", out _resource_index))
             {
-                GamePlay.Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, _output, 0, false, false));
+                GamePlay.Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, _resource_index, 0, false, false));
             }
             if (GamePlay.Instance._Bubble_matrix[rowIndex, colIndex] && GamePlay._matrix[rowIndex, colIndex].Contains("Move_Block"))
             {
 
-                if (GamePlay.Instance.ResourcesToCollect("Bubble", out _output))
+                if (GamePlay.Instance.ResourcesToCollect("Bubble", out _resource_index))
                 {
-                    GamePlay.Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, _output, 0, false, false));
+                    GamePlay.Instance._listOfCollect.Add(new Collect(rowIndex, colIndex, _resource_index, 0, false, false));
                 }
 
                 GamePlay.Instance._supernova_particle_effects.Add(new SuperNova_Particle_Effect("Bubble", rowIndex, colIndex, false));

@@ -133,9 +133,9 @@ namespace TweenAccesors
             position.Y = _position.Y;
         }
 
-        public void setTransparency(float x)
+        public void setTransparency(float _transparency)
         {
-            transparency = x;
+            transparency = _transparency;
         }
 
         public void setScale(float x, float y)

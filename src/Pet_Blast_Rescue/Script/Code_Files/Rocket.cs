@@ -9,7 +9,7 @@ namespace Pet_Blast_Rescue.Script.Code_Files
     class Rocket : StaticThing
     {
         private List<VerticalBullet> _list_rockets = new List<VerticalBullet>();
-        public Rocket(string direction, int row, int col, int bullet_number, bool isShowRocket, bool isCreateFog, int _rocket, bool _canBlank, bool _ischeck_for_collect)
+        public Rocket(string direction, int row, int col, int bullet_number, bool isShowRocket, bool isCreateFog, int _rocket_index, bool _canBlank, bool _ischeck_for_collect)
         {
             isSetMoveIndexMatrix = false;
             if (_ischeck_for_collect)
@@ -26,17 +26,17 @@ namespace Pet_Blast_Rescue.Script.Code_Files
                 GamePlay.Instance.listOfMovingScore.Add(new ShowPoints(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), (25 * GamePlay.cols), ""));
                 if (!GamePlay.is_rocket_tool)
                 {
-                    _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), new Vector2(-200, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), row, col, _speed, 3, bullet_number, isShowRocket, isCreateFog, _rocket, _canBlank, _ischeck_for_collect));
+                    _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), new Vector2(-200, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), row, col, _speed, 3, bullet_number, isShowRocket, isCreateFog, _rocket_index, _canBlank, _ischeck_for_collect));
                 }
-                _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), new Vector2(GamePlay.Instance.Device_Width + 200, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), row, col, _speed, 2, bullet_number, isShowRocket, isCreateFog, _rocket, _canBlank, _ischeck_for_collect));
+                _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), new Vector2(GamePlay.Instance.Device_Width + 200, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), row, col, _speed, 2, bullet_number, isShowRocket, isCreateFog, _rocket_index, _canBlank, _ischeck_for_collect));
             }
             else
             {
                 GamePlay.Instance.listOfMovingScore.Add(new ShowPoints(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight + GamePlay.imageHeight / 2), (25 * GamePlay.rows), ""));
-                _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight), new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, -200), row, col, _speed, 1, bullet_number, isShowRocket, isCreateFog, _rocket, _canBlank, _ischeck_for_collect));
+                _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight), new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, -200), row, col, _speed, 1, bullet_number, isShowRocket, isCreateFog, _rocket_index, _canBlank, _ischeck_for_collect));
                 if (!GamePlay.is_rocket_tool)
                 {
-                    _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight), new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.Instance.Device_Height + 200), row, col, _speed, 0, bullet_number, isShowRocket, isCreateFog, _rocket, _canBlank, _ischeck_for_collect));
+                    _list_rockets.Add(new VerticalBullet(new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + row * GamePlay.imageHeight), new Vector2(GamePlay.leftGap + col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.Instance.Device_Height + 200), row, col, _speed, 0, bullet_number, isShowRocket, isCreateFog, _rocket_index, _canBlank, _ischeck_for_collect));
                 }
             }
         }

@@ -19,7 +19,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         List<Bubble_Shoot> _list_of_target = new List<Bubble_Shoot>();
         List<Xml_Animation> _round_animation = new List<Xml_Animation>();
         TweenObject scale = new TweenObject();
-        TweenTexture2D _nut;
+        TweenTexture2D _ball;
         int _generated_ball;
         int ring_count;
 
@@ -34,7 +34,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             Matrix_value = _matrix_value;
             Fixed_position = Vector2(GamePlay.leftGap + _col * GamePlay.imageWidth + GamePlay.imageWidth / 2, GamePlay.upperGap + _row * GamePlay.imageHeight + GamePlay.imageHeight / 2);
             Image = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(0.5f, 0.5f), 0, Color.White, "Cannon_1");
-            _nut = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(0.22f, 0.22f), MathHelper.ToRadians(0), Color.White, "Beach_Ball");
+            _ball = new TweenTexture2D(GamePlay.Instance._assets[13], Fixed_position, Vector2(0.22f, 0.22f), MathHelper.ToRadians(0), Color.White, "Beach_Ball");
             _round_animation.Add(new Xml_Animation(Fixed_position, "cloningMachineRings_", true));
             _round_animation.Add(new Xml_Animation(Fixed_position, "cloningMachineRings_", true));
             _round_animation.Add(new Xml_Animation(Fixed_position, "cloningMachineRings_", true));
@@ -98,7 +98,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                     if (this.Matrix_value == "Fixed_Canon_One")
                     {
                         ring_count = 1;
-                        _nut.setScale(0.22f, 0.22f);
+                        _ball.setScale(0.22f, 0.22f);
                         Image.SetImagename("Cannon_2");
                         this.Matrix_value = "Fixed_Canon_Two";
                         Image.setPosition(Fixed_position.X - 7, Fixed_position.Y);
@@ -135,7 +135,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         {
             for (int i = 0; i < ring_count; i++)
             {
-                _nut.Draw(spriteBatch,GamePlay.Instance.scale_for_orientation);
+                _ball.Draw(spriteBatch,GamePlay.Instance.scale_for_orientation);
                 _round_animation[i].Draw(spriteBatch, MathHelper.ToRadians(45*i), Fixed_position, 0.6f);
             }
             for (int i = 0; i < _list_of_target.Count; i++)
@@ -158,7 +158,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             }
             Tween.to(scale, AllTween.ScaleXY, 1).ease(TweenEquations.easeNone).target(0.6f).start(GamePlay.Instance.screenManager.tweenManager);
             ring_count = 0;
-            _nut.setScale(0f, 0f);
+            _ball.setScale(0f, 0f);
         }
 
         public void Generate_Nuts()

@@ -156,12 +156,12 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         #region Function for Generation of Rocket Toy
         public void Generate_Rocket_Toy()
         {
-            int i = MainPage.ran.Next(0, GamePlay.rows);
-            int j = MainPage.ran.Next(0, GamePlay.cols);
-            if (CanLand(i, j))
+            int row = MainPage.ran.Next(0, GamePlay.rows);
+            int col = MainPage.ran.Next(0, GamePlay.cols);
+            if (CanLand(row, col))
             {
-                _final_row = i;
-                _final_col = j;
+                _final_row = row;
+                _final_col = col;
             }
             else if (GamePlay.AnyCell(CanLand))
                 Generate_Rocket_Toy();
@@ -171,9 +171,9 @@ namespace Toy_Blast.Code_Files.Fixed_Items
         /// A rocket toy lands on a plain cube above the two lowest rows, where no other toy is
         /// headed, in no launch pad's column and in no crab's way.
         /// </summary>
-        private bool CanLand(int i, int j)
+        private bool CanLand(int _row, int _col)
         {
-            return GamePlay.Instance.CheckSimpleBlock(i, j) && i < GamePlay.rows - 2 && !CheckForAlreadyExist(i, j) && !CheckForColumn(j) && !CheckForCrabExist(i, j);
+            return GamePlay.Instance.CheckSimpleBlock(_row, _col) && _row < GamePlay.rows - 2 && !CheckForAlreadyExist(_row, _col) && !CheckForColumn(_col) && !CheckForCrabExist(_row, _col);
         }
         #endregion
 

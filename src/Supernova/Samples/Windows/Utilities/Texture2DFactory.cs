@@ -13,13 +13,13 @@ namespace Supernova.Samples.Windows.Utilities
         {
             Texture2D texture2D = new Texture2D(graphicsDevice, width, height, false, SurfaceFormat.Color);
 
-            Color[] data = new Color[width * height];
-            for (int indx = 0; indx < data.Length; indx++)
+            Color[] pixels = new Color[width * height];
+            for (int i = 0; i < pixels.Length; i++)
             {
-                data[indx] = _color;
+                pixels[i] = _color;
             }
 
-            texture2D.SetData(data);
+            texture2D.SetData(pixels);
 
             return texture2D;
         }
