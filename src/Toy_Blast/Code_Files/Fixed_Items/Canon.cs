@@ -163,11 +163,11 @@ namespace Toy_Blast.Code_Files.Fixed_Items
 
         public void Generate_Nuts()
         {
-            if (_generated_ball < 3 && GamePlay.AnyCell((r, c) => GamePlay.Instance.CheckSimpleBlock(r, c) || GamePlay._matrix[r, c].Contains("Cry")))
+            if (_generated_ball < 3 && GamePlay.AnyCell(CanAim))
             {
                 int row = MainPage.ran.Next(0, GamePlay.rows);
                 int col = MainPage.ran.Next(0, GamePlay.cols);
-                if (GamePlay.Instance.CheckSimpleBlock(row, col) || GamePlay._matrix[row,col].Contains("Cry"))
+                if (CanAim(row, col))
                 {
                     _list_of_target.Add(new Bubble_Shoot() { row = row, col = col, _position = new TweenObject() { Location = Fixed_position, Equation = TweenEquations.easeInBack } });
 
@@ -178,6 +178,14 @@ namespace Toy_Blast.Code_Files.Fixed_Items
                 
             }
            
+        }
+
+        /// <summary>
+        /// A ball can be aimed at a plain cube or at a cell holding a crystal.
+        /// </summary>
+        private bool CanAim(int row, int col)
+        {
+            return GamePlay.Instance.CheckSimpleBlock(row, col) || GamePlay._matrix[row, col].Contains("Cry");
         }
     }
 

@@ -155,16 +155,12 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             {
                 int _row = MainPage.ran.Next(0, GamePlay.rows);
                 int _col = MainPage.ran.Next(0, GamePlay.cols);
-                if (GamePlay._matrix[_row, _col][0].ToString() == "M" || GamePlay._matrix[_row, _col] == "Blank" ||
-                    GamePlay._matrix[_row, _col] == "Fixed_Brick" || GamePlay._matrix[_row, _col]=="Fixed_Ice")
+                if (IsFree(_row, _col))
                 {
-                    if (IsFree(_row, _col))
-                    {
-                        _list_of_target.Add(new Bubble_Shoot() { row = _row, col = _col,
-                            _position = new TweenAccesors.TweenObject() { Location = this.Fixed_position,
-                                Equation = TweenEquations.easeInBack } });
-                        _generated_ball++;
-                    }
+                    _list_of_target.Add(new Bubble_Shoot() { row = _row, col = _col,
+                        _position = new TweenAccesors.TweenObject() { Location = this.Fixed_position,
+                            Equation = TweenEquations.easeInBack } });
+                    _generated_ball++;
                 }
                 Generate_Bubble();
             }
