@@ -151,7 +151,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             Generate_Nuts();
             // With no cell to aim at, the machine has no work this move and stays charged.
             if (_list_of_target.Count == 0)
-                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                DropQueuedWork();
             for (int i = 0; i < _list_of_target.Count; i++)
             {
                Tween.to(_list_of_target[i]._position, AllTween.Pos_XY, 1).ease(TweenEquations.easeNone).target((GamePlay.leftGap + _list_of_target[i].col * GamePlay.imageWidth + GamePlay.imageWidth / 2), GamePlay.upperGap + _list_of_target[i].row * GamePlay.imageHeight + GamePlay.imageHeight / 2).start(GamePlay.Instance.screenManager.tweenManager); 

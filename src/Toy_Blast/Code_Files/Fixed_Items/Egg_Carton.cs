@@ -172,7 +172,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             if (_generated_eggs == 0)
             {
                 is_egg_generated = false;
-                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                DropQueuedWork();
                 return;
             }
             _generated_eggs = 0;

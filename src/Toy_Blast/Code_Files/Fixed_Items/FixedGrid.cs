@@ -116,6 +116,14 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             return false;
         }
 
+        /// <summary>
+        /// Drops the board work queued for this item, when it has nothing to do this move.
+        /// </summary>
+        protected void DropQueuedWork()
+        {
+            GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+        }
+
         private static Rectangle rect = new Rectangle(0, 0, 0, 0);
 
         public Rectangle Rectangle(int x, int y, int width, int height)

@@ -143,7 +143,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             // With no cell to land on, the pad has no work this move and stays charged.
             if (_final_row < 0)
             {
-                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                DropQueuedWork();
                 return;
             }
             Tween.to(Image, (int)GameTweenTypes.TWEEN_IMAGE_TARGET, 2).

@@ -129,7 +129,7 @@ namespace Toy_Blast.Code_Files.Fixed_Items
             this.Generate_Bubble();
             // With no cell to aim at, the washer has no work this move and stays charged.
             if (this._list_of_target.Count == 0)
-                GamePlay.Instance._listOfMatrixUpdation.RemoveAll(work => work.row == Row && work.col == Col);
+                DropQueuedWork();
             for (int i = 0; i < this._list_of_target.Count; i++)
             {
                 Tween.to(this._list_of_target[i]._position, (int)GameTweenTypes.TWEEN_OBJECT_POSITION, 1f).
